@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
@@ -89,6 +90,14 @@ public partial class HexSettingsForm : BaseForm
 
         // Clear the red marks, since the current values are now the saved ones.
         ResetControlColors();
+    }
+
+    /// <summary>
+    /// The copy format whose name the combo shows.
+    /// </summary>
+    private bool IsSelectedCopyFormat(KeyValuePair<CopyFormat, string> format)
+    {
+        return format.Value == copyFormatCombo.Text;
     }
 
     private void ResetControlColors()

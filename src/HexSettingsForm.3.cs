@@ -62,7 +62,7 @@ public partial class HexSettingsForm : BaseForm
       // written.
       cb.ForeColor = GetStatusColor(!(settings.hexVewOffsetDecimal == cb.Checked));
       // Previews the offset base live in the hex view before the setting is saved.
-      hexView.OffsetFormat = cb.Checked ? NumberBase.Dec : NumberBase.Hex;
+      hexView.OffsetFormat = cb.Checked ? NumberBase.Decimal : NumberBase.Hexadecimal;
       AdjustProgress(!(settings.hexVewOffsetDecimal == cb.Checked));
     }
 
@@ -103,9 +103,9 @@ public partial class HexSettingsForm : BaseForm
     }
 
     private void OnBytesPerRowChanged(object sender, EventArgs e) {
-      // The combo item "App.Config" stands for the saved row width; any other text must parse as
-      // an integer, and a non-numeric entry throws here because this handler has no try block.
-      bytesPerRow = bytesPerRowCombo.Text != "App.Config" ? Int32.Parse(bytesPerRowCombo.Text) : settings.hexViewBytesPerRow;
+      // The combo item Multilingual.TcqG stands for the saved row width; any other text must parse
+      // as an integer, and a non-numeric entry throws here because this handler has no try block.
+      bytesPerRow = bytesPerRowCombo.Text != Multilingual.TcqG ? Int32.Parse(bytesPerRowCombo.Text) : settings.hexViewBytesPerRow;
       // The colour and progress compare the chosen row width with hexViewGroupBytes, not with
       // hexViewBytesPerRow.
       colorLabel.ForeColor = GetStatusColor(!(settings.hexViewGroupBytes == bytesPerRow));

@@ -603,10 +603,10 @@ public partial class HexSettingsForm : BaseForm
 		bytesPerRowCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 		bytesPerRowCombo.FormattingEnabled = true;
 		bytesPerRowCombo.Items.AddRange(new object[] {
-			"",
-			"",
-			"",
-			""});
+			"2",
+			"4",
+			"8",
+			Multilingual.TcqG});
 		bytesPerRowCombo.Location = new System.Drawing.Point(150, 26);
 		bytesPerRowCombo.Name = "bytesPerRowCombo";
 		bytesPerRowCombo.Size = new System.Drawing.Size(90, 21);

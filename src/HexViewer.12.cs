@@ -16,7 +16,7 @@ public partial class HexViewer : UserControl
 		public DateTime Timestamp;
 	}
 
-	private enum LetterCase
+	public enum LetterCase
 	{
 		Upper,
 		Lower

@@ -53,7 +53,7 @@ public partial class HexViewer: UserControl
     }
 
 
-    [Browsable(true), DefaultValue(typeof(NumberBase), "Hex"), Description("Offset format")]
+    [Browsable(true), DefaultValue(typeof(NumberBase), "Hexadecimal"), Description("Offset format")]
     public NumberBase OffsetFormat
     {
         get
@@ -268,8 +268,8 @@ public partial class HexViewer: UserControl
     }
 
 
-    [Browsable(true), DefaultValue(typeof(CaseStyle), "Upper"), Description("Type case for Hex data")]
-    public CaseStyle TypeCase
+    [Browsable(true), DefaultValue(typeof(LetterCase), "Upper"), Description("Type case for Hex data")]
+    public LetterCase TypeCase
     {
         get
         {
@@ -285,7 +285,7 @@ public partial class HexViewer: UserControl
 
             // The offset format is read before the handler runs, so the title refresh below
             // follows the format in effect when the case changed.
-            bool hexOffsets = OffsetFormat == NumberBase.Hex;
+            bool hexOffsets = OffsetFormat == NumberBase.Hexadecimal;
 
             OnDocumentClosed(EventArgs.Empty);               // user event handler
 

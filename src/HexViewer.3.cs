@@ -237,7 +237,7 @@ public partial class HexViewer : UserControl
         }
         this.OnRequestCompleted(new ChangeEventArgs
         {
-            Cn = mm
+            Offset = mm
         });
     }
 
@@ -276,7 +276,7 @@ public partial class HexViewer : UserControl
         }
         this.OnLayoutSuspended(new ChangeEventArgs()
         {
-            Cn = mm
+            Offset = mm
         });
     }
 
@@ -301,7 +301,7 @@ public partial class HexViewer : UserControl
         }
         // A write that matches the byte's current effective value records nothing and keeps the
         // redo history.
-        if (this.GetEntryAt(index).Nb == value)
+        if (this.GetEntryAt(index).Value == value)
         {
             return;
         }
@@ -320,7 +320,7 @@ public partial class HexViewer : UserControl
         }
         this.OnFilterApplied(new ChangeEventArgs()
         {
-            Cn = index,
+            Offset = index,
             Ww = value,
             GHQ = this.bookmarks[this.bookmarks.Count - 1].Flags
         });
@@ -383,18 +383,18 @@ public partial class HexViewer : UserControl
             if (this.bookmarks[i].Index == _pos)
             {
                 ByteInfo lv = default(ByteInfo);
-                lv.LVQ = _pos;
-                lv.Nb = this.bookmarks[i].Flags;
-                lv.PY = true;
+                lv.Offset = _pos;
+                lv.Value = this.bookmarks[i].Flags;
+                lv.IsModified = true;
                 return lv;
             }
         }
-        // With no unsaved change for the byte, its value is read from data.
+        // With no unsaved change for the byte, its value is read from the saved bytes.
         if (this.data.Length != 0 && this.data.Length >= _pos)
         {
             ByteInfo lv = default(ByteInfo);
-            lv.LVQ = _pos;
-            lv.Nb = this.data[_pos];
+            lv.Offset = _pos;
+            lv.Value = this.GetCurrentBytes()[_pos];
             return lv;
         }
         else

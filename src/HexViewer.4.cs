@@ -258,14 +258,14 @@ public partial class HexViewer : UserControl
 
         // Column captions count from 0 to BytesPerRow - 1 and are cast to byte, so this expects at
         // most 256 bytes per row.
-        asciiCaret.Image = RenderDataBitmap(SpdReaderWriterCore.Data.ConsecutiveArray<byte>(0, (byte)(BytesPerRow - 1)), Font, ForeColor, BackColor, DisplayMode.Hex, BytesPerRow, GroupSize, OffsetFormat == 0 ? "" : "  ", ColumnKind.Header, 0, 0);
+        asciiCaret.Image = RenderDataBitmap(SpdReaderWriterCore.Data.ConsecutiveArray<byte>(0, (byte)(BytesPerRow - 1)), Font, ForeColor, BackColor, DisplayMode.Hex, BytesPerRow, GroupSize, OffsetFormat == 0 ? "X2" : "  ", ColumnKind.Header, 0, 0);
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void UpdateHexView()
     {
         if (!DesignMode)
         {
-            hexBox.Image = RenderDataBitmap(data, Font, HeaderForeColor, ActivePanel == PanelKind.PanelHex ? activeColor : focusColor, DisplayMode.Hex, BytesPerRow, GroupSize, "", ColumnKind.Content, 0, 0);
+            hexBox.Image = RenderDataBitmap(data, Font, HeaderForeColor, ActivePanel == PanelKind.PanelHex ? activeColor : focusColor, DisplayMode.Hex, BytesPerRow, GroupSize, "X2", ColumnKind.Content, 0, 0);
         }
     }
     private void UpdateHeaderImage()

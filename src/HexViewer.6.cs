@@ -10,21 +10,6 @@ using SpdReaderWriterCore;
 
 public partial class HexViewer : UserControl
 {
-    private bool isFocused;
-
-    private ByteSelection selection;
-
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private EventHandler changeHandler;
-
-    private PictureBox hexBox;
-
-    private readonly object lockObject;
-
-    private readonly Color focusColor;
-
-    private byte[] data;
-
     [MethodImpl(MethodImplOptions.NoInlining)]
     private Bitmap RenderDataBitmap(byte[] bytes, Font font, Color foreColor, Color backColor, DisplayMode mode, int columns, int groupSize, string format, ColumnKind kind, int cellPadding = 0, int extraWidth = 0)
     {
@@ -104,7 +89,7 @@ public partial class HexViewer : UserControl
 
                 // The grid, cursor fill and similar-byte highlight appear only in the panel that
                 // matches the current mode.
-                bool activePanel = (mode == DisplayMode.Hex && ActivePanel == PanelKind.None)
+                bool activePanel = (mode == DisplayMode.Hex && ActivePanel == PanelKind.PanelHex)
                     || (mode == DisplayMode.Ascii && ActivePanel == PanelKind.PanelAscii);
 
                 if (ShowContentGrid && kind == ColumnKind.Content && activePanel)
@@ -187,7 +172,7 @@ public partial class HexViewer : UserControl
                                 // Content cells show the edited entry value and read change state
                                 // from its segment. Other kinds show the raw byte.
                                 entry = GetEntryAt(index);
-                                value = entry.Nb;
+                                value = entry.Value;
                                 segment = FindSegment(index);
                             }
                             else
@@ -216,13 +201,13 @@ public partial class HexViewer : UserControl
                         {
                             // Modified bytes take priority over redoable ones. Both apply only
                             // outside the active cursor cell.
-                            if (kind == ColumnKind.Content && (entry.PY || segment.PY))
+                            if (kind == ColumnKind.Content && (entry.IsModified || segment.IsModified))
                             {
                                 brush = modifiedBrush;
                             }
                             else
                             {
-                                brush = segment.Fz ? redoableBrush : foreBrush;
+                                brush = segment.IsHighlighted ? redoableBrush : foreBrush;
                             }
                         }
                         else if (!isFocused)
@@ -235,13 +220,13 @@ public partial class HexViewer : UserControl
                             // The typed digit is compared with the high nibble of the current
                             // byte. A mismatch uses the modified colour to show the pending
                             // change.
-                            brush = pending == (GetEntryAt(index).Nb >> 4) ? foreBrush : pendingBrush;
+                            brush = pending == (GetEntryAt(index).Value >> 4) ? foreBrush : pendingBrush;
                         }
 
                         int textX = x + (padding + extraWidth) / 2;
                         // Padding spaces on each side are offset by the viewport width, so the
                         // glyphs centre in the cell.
-                        graphics2.DrawString(" " + text + " ", font, brush, (float)(textX - ViewportSize.Width), (float)(y + VerticalPadding / 2), this.TrimmedTextFormat);
+                        graphics2.DrawString(" " + text + " ", font, brush, (float)(textX - ViewportSize.Width), (float)(y + VerticalPadding / 2), TrimmedTextFormat);
 
                         // The system caret is created and moved only for the selected cell, and
                         // only while focused.

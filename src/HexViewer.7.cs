@@ -63,7 +63,7 @@ public partial class HexViewer : UserControl
         // placeholder character.
         if (b < 0x20 || b > 0x7E)
         {
-            return HexViewer.NonAsciiPlaceholder.ToString();
+            return NonAsciiPlaceholder.ToString();
         }
         return ((char)b).ToString();
     }
@@ -189,7 +189,7 @@ public partial class HexViewer : UserControl
             this.SuspendLayout();
             // Rows are stacked at an even-rounded row height plus VerticalPadding; for example
             // with height 15 rounded up to 16 and padding 4, row 3 puts the boxes at top -60.
-            int top = 0 - b * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.up) + this.VerticalPadding);
+            int top = 0 - b * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding);
             // The header, hex and text boxes move together so their rows stay aligned.
             this.headerPictureBox.Top = (this.hexBox.Top = (this.asciiBox.Top = top));
             this.buffer.RuQ.Value = b;
@@ -216,13 +216,13 @@ public partial class HexViewer : UserControl
         {
             // Row count rounds up so a partial last row is counted; for example 17 bytes at 16 per
             // row gives 2 rows, and an empty buffer gives 0.
-            return (this.data.Length != 0) ? ((int)Math.Ceiling((double)this.data.Length / (double)HexViewer.BytesPerRow)) : 0;
+            return (this.data.Length != 0) ? ((int)Math.Ceiling((double)this.data.Length / (double)BytesPerRow)) : 0;
         }
     }
 
     private int CurrentRow => this.buffer.RuQ.Value;
-    private int FirstVisibleRow => this.CurrentPosition / HexViewer.BytesPerRow;
-    private int VisibleRowCount => Math.Max(0, this.TotalRows - this.hexPanel.Height / (Data.ToEven(this.HexAreaSize.Height, Data.Direction.up) + this.VerticalPadding));
+    private int FirstVisibleRow => this.CurrentPosition / BytesPerRow;
+    private int VisibleRowCount => Math.Max(0, this.TotalRows - this.hexPanel.Height / (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding));
     private int MaxFirstRow => this.TotalRows - this.VisibleRowCount;
     [Browsable(true)]
     [Description("Vertical contents padding")]
@@ -280,8 +280,8 @@ public partial class HexViewer : UserControl
                 // is cleared because a new navigation discards forward history.
                 this.undoStack.Push(new NavEntry
                 {
-                    gP = this.CurrentPosition,
-                    NP = this.activePanel
+                    Position = this.CurrentPosition,
+                    Panel = this.activePanel
                 });
                 this.activePanel = value;
                 this.UpdateColors();
@@ -324,7 +324,7 @@ public partial class HexViewer : UserControl
         byte[] array = new byte[this.data.Length];
         for (int i = 0; i < array.Length; i++)
         {
-            array[i] = this.GetEntryAt(i).Nb;
+            array[i] = this.GetEntryAt(i).Value;
         }
         return array;
     }

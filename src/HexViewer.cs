@@ -128,14 +128,14 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     /// </summary>
     private int bytesPerRow = 16;
     private int groupSize = 1;
-    private NumberBase numberBase = NumberBase.Hex;
+    private NumberBase numberBase = NumberBase.Hexadecimal;
     private bool highlightSimilar = true;
     private bool showAsciiPanel = true;
     private bool offsetSidePanelVisible = true;
     private bool asciiVisible = true;
     private bool allowEdit = true;
     private bool navigationButtons = true;
-    private CaseStyle caseStyle = CaseStyle.Upper;
+    private LetterCase caseStyle = LetterCase.Upper;
     private int currentPosition = 0;
     /// <summary>
     /// Undo and redo keep separate stacks of entries. Pushing onto one and popping from the other
@@ -183,6 +183,7 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     private System.ComponentModel.IContainer components = null;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public HexViewer() {
+        BuildLayout();
         this.SystemColorsChanged += new System.EventHandler(OnViewReset);
         bool designMode = this.DesignMode;
         // Adds a console trace listener with timestamps only when exactly one listener is
@@ -214,7 +215,6 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
         addressPanel.MouseWheel += new System.Windows.Forms.MouseEventHandler(OnMouseWheel);
         asciiPanel.MouseWheel += new System.Windows.Forms.MouseEventHandler(OnMouseWheel);
         hexBox.LostFocus += new System.EventHandler(HandleLayoutChanged);
-        BuildLayout();
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public override string ToString() {

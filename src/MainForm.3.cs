@@ -214,6 +214,11 @@ public partial class MainForm : BaseForm
             AppState.Rw = string.Empty;
         }
 
+        if (AppState.CurrentFile != filePath)
+        {
+            lastFilePath = AppState.CurrentFile;
+            AppState.CurrentFile = filePath;
+        }
         AppState.cP = data;
 
         if (AppState.kw != null)
@@ -239,15 +244,15 @@ public partial class MainForm : BaseForm
     /// </summary>
     private void ApplyHexViewSettings()
     {
-        configStore.BackColor = AppState.duQ.hexViewBgColor;
-        configStore.Font = AppState.duQ.hexViewFont;
-        configStore.ForeColor = AppState.duQ.hexViewFontColor;
+        configStore.BackColor = AppState.Settings.hexViewBgColor;
+        configStore.Font = AppState.Settings.hexViewFont;
+        configStore.ForeColor = AppState.Settings.hexViewFontColor;
         // True selects base 1 and false base 0 of NumberBase.
-        configStore.OffsetFormat = (NumberBase)(AppState.duQ.hexVewOffsetDecimal ? 1 : 0);
-        configStore.NonAsciiPlaceholder = AppState.duQ.textViewNonAsciiPlaceholder;
-        configStore.GroupSize = AppState.duQ.hexViewGroupBytes;
-        configStore.ShowContentGrid = AppState.duQ.hexViewShowGrid;
-        configStore.HighlightSimilarBytes = AppState.duQ.hexViewHighlightSimilarBytes;
-        configStore.ShowOffsetPanel = AppState.duQ.hexViewShowOffset;
+        configStore.OffsetFormat = (NumberBase)(AppState.Settings.hexVewOffsetDecimal ? 1 : 0);
+        configStore.NonAsciiPlaceholder = AppState.Settings.textViewNonAsciiPlaceholder;
+        configStore.GroupSize = AppState.Settings.hexViewGroupBytes;
+        configStore.ShowContentGrid = AppState.Settings.hexViewShowGrid;
+        configStore.HighlightSimilarBytes = AppState.Settings.hexViewHighlightSimilarBytes;
+        configStore.ShowOffsetPanel = AppState.Settings.hexViewShowOffset;
     }
 }

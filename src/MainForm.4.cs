@@ -125,6 +125,7 @@ public partial class MainForm : BaseForm
 	{
 		// Unhooks the static Idle event so it no longer holds a reference to this closed form.
 		Application.Idle -= OnApplicationIdle;
+		AppState.DataChanged -= OnStateDataChanged;
 	}
 
 	private void ExecuteGuarded(object sender, EventArgs e)
