@@ -136,8 +136,9 @@ public partial class HexViewer : UserControl
                         bool isCursor = kind == ColumnKind.Content && index == CurrentPosition;
 
                         // Compares edited values, not the raw array, so highlighting follows
-                        // unsaved changes. index < bytes.Length keeps cells past the end out.
-                        if (HighlightSimilarBytes && activePanel && index < bytes.Length
+                        // unsaved changes. Only content cells hold data bytes, and
+                        // index < bytes.Length keeps cells past the end out.
+                        if (HighlightSimilarBytes && activePanel && kind == ColumnKind.Content && index < bytes.Length
                             && CurrentPosition >= 0 && data.Length >= CurrentPosition && index != CurrentPosition
                             && GetEditedBytes()[index] == GetEditedBytes()[CurrentPosition])
                         {

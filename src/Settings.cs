@@ -22,6 +22,19 @@ namespace SpdReaderWriterGUI.Properties
 
         private T Get<T>(string name) => (T)this[name];
 
+        /// <summary>
+        /// Mono writes only the values that were set and reads the others back empty, so every
+        /// value is set before saving.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("Courier New, 9.75pt")]
         public Font hexViewFont { get => Get<Font>(nameof(hexViewFont)); set => this[nameof(hexViewFont)] = value; }
 

@@ -3,14 +3,25 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
 /// <summary>
 /// Drives the program's windows as a user would: answers the dialogs that open while an action
 /// runs, and reaches the form's own members.
 /// </summary>
 internal static class Ui
 {
-    static Ui()
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Initialize()
     {
+        // An exception in an event handler fails the test instead of opening the error dialog.
+        Application.ThreadException += (sender, e) => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
         // Settings are kept in a temporary folder, not the user's.
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "security-tests-" + Guid.NewGuid()));
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Environment.GetEnvironmentVariable("XDG_DATA_HOME"));
@@ -48,11 +59,85 @@ internal static class Ui
     }
 
     /// <summary>
+    /// Closes the main window, answering Yes when it asks to drop the changes.
+    /// </summary>
+    public static void CloseDropping(Form form)
+    {
+        Answer(form.Close, Click("Yes"));
+    }
+
+    /// <summary>
     /// Clicks the dialog's button that shows the text.
     /// </summary>
     public static Action<Form> Click(string text)
     {
         return form => Find<Button>(form, button => button.Text.Replace("&", "") == text).PerformClick();
+    }
+
+    /// <summary>
+    /// Answers a file dialog with the path.
+    /// </summary>
+    public static Action<Form> ChooseFile(string path)
+    {
+        return form => {
+            Find<ComboBox>(form, box => box.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+            Find<Button>(form, button => button.Text == "Save" || button.Text == "Open").PerformClick();
+        };
+    }
+
+    /// <summary>
+    /// Starts the main window as Program.Main does, with the path on the command line.
+    /// </summary>
+    public static MainForm StartMain(string path = null)
+    {
+        AppState.CurrentFile = null;
+        // A window left open by a failed test hears no more data changes.
+        typeof(AppState).GetField("DataChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        MainForm.CommandLineArgs = path == null ? new string[0] : new[] { path };
+        // The stand-in's sizes make a tiny window: it is enlarged as a user would.
+        MainForm form = new MainForm { ClientSize = new System.Drawing.Size(800, 500) };
+        form.Show();
+        Pump();
+        return form;
+    }
+
+    /// <summary>
+    /// A dump file of the given bytes.
+    /// </summary>
+    public static string Dump(params byte[] bytes)
+    {
+        string path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllBytes(path, bytes);
+        return path;
+    }
+
+    /// <summary>
+    /// 48 bytes, 0 to 47: shorter than the stand-in's raw-file window, so LoadFile reads it whole.
+    /// </summary>
+    public static string SmallDump() => Dump(Enumerable.Range(0, 48).Select(i => (byte)i).ToArray());
+
+    /// <summary>
+    /// Presses the keys on the focused control of the window, through the message pre-processing
+    /// that the message loop does for each key.
+    /// </summary>
+    public static void Type(Form form, params Keys[] keys)
+    {
+        foreach (Keys key in keys)
+        {
+            Control focused = Find<Control>(form, control => control.Focused);
+            Message message = Message.Create(focused.Handle, 0x100, (IntPtr)(key & Keys.KeyCode), IntPtr.Zero);
+            // A key message carries no modifiers: they are read from the keyboard, so a key with
+            // modifiers is raised as the pre-processing raises it.
+            if ((key & Keys.Modifiers) != Keys.None)
+            {
+                typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(focused, new object[] { new PreviewKeyDownEventArgs(key) });
+            }
+            else
+            {
+                focused.PreProcessControlMessage(ref message);
+            }
+            Pump();
+        }
     }
 
     public static T Find<T>(Control parent, Func<T, bool> match) where T : Control

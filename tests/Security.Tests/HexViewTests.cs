@@ -1,0 +1,250 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The hex view's jobs in the main window, then the rules of its edit history.
+/// </summary>
+public class HexViewTests
+{
+    private static HexViewer FocusedView(MainForm form)
+    {
+        HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+        view.Focus();
+        Ui.Pump();
+        return view;
+    }
+
+    [Fact]
+    public void TypingTwoHexDigitsChangesTheByte()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            Ui.Type(form, Keys.Right, Keys.A);
+            Assert.Equal(1, view.GetEditedBytes()[1]);
+            Ui.Type(form, Keys.B);
+            Assert.Equal(0xAB, view.GetEditedBytes()[1]);
+            Assert.Equal(2, view.CurrentPosition);
+            Assert.True(view.IsModified);
+            Ui.CloseDropping(form);
+        }
+    }
+
+    [Fact]
+    public void NavigationKeysMoveTheCursorAndCtrlScrolls()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            Ui.Type(form, Keys.Down, Keys.Right);
+            Assert.Equal(17, view.CurrentPosition);
+            Ui.Type(form, Keys.End);
+            Assert.Equal(47, view.CurrentPosition);
+            Ui.Type(form, Keys.Left, Keys.Up);
+            Assert.Equal(30, view.CurrentPosition);
+            Ui.Type(form, Keys.Home);
+            Assert.Equal(0, view.CurrentPosition);
+            Ui.Type(form, Keys.Control | Keys.End);
+            Assert.Equal(0, view.CurrentPosition);
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void PageKeysKeepTheColumnAtTheEnds()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            Ui.Type(form, Keys.Right, Keys.Right, Keys.PageUp);
+            Assert.Equal(2, view.CurrentPosition);
+            Ui.Type(form, Keys.PageDown);
+            Assert.Equal(34, view.CurrentPosition);
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void TextTypedInTheTextPanelChangesBytes()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            view.ActivePanel = PanelKind.PanelAscii;
+            Ui.Pump();
+            Ui.Type(form, Keys.H, Keys.I, Keys.D1);
+            Assert.Equal(new byte[] { (byte)'h', (byte)'i', (byte)'1', 3 }, view.GetEditedBytes().Take(4));
+            Ui.CloseDropping(form);
+        }
+    }
+
+    [Fact]
+    public void NumpadStepsTheByteAndWrapsOnlyWithOverflow()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            view.NumpadEditing = true;
+            Ui.Type(form, Keys.Add, Keys.Add, Keys.Subtract);
+            Assert.Equal(1, view.GetEditedBytes()[0]);
+            Ui.Type(form, Keys.Subtract, Keys.Subtract);
+            Assert.Equal(0, view.GetEditedBytes()[0]);
+            view.AllowOverflow = true;
+            Ui.Type(form, Keys.Subtract);
+            Assert.Equal(0xFF, view.GetEditedBytes()[0]);
+            Ui.CloseDropping(form);
+        }
+    }
+
+    [Fact]
+    public void DigitWithNoByteUnderTheCursorChangesNothing()
+    {
+        using (MainForm form = Ui.StartMain())
+        {
+            HexViewer view = FocusedView(form);
+            Ui.Type(form, Keys.A, Keys.B);
+            Assert.Empty(view.GetEditedBytes());
+            Assert.False(view.CanUndo);
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void UndoRedoBackForwardAndRestore()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            Ui.Type(form, Keys.Right, Keys.D1, Keys.D2, Keys.D3, Keys.D4);
+            Assert.Equal(new byte[] { 0, 0x12, 0x34, 3 }, view.GetEditedBytes().Take(4));
+            Ui.Call(form, "OnHistoryClick", form, EventArgs.Empty);
+            Assert.Equal(new byte[] { 0, 0x12, 2 }, view.GetEditedBytes().Take(3));
+            Assert.Equal(2, view.CurrentPosition);
+            Ui.Call(form, "OnHexViewUpdate", form, EventArgs.Empty);
+            Assert.Equal(0x34, view.GetEditedBytes()[2]);
+            Ui.Call(form, "OnCopyClicked", form, EventArgs.Empty);
+            int back = view.CurrentPosition;
+            Ui.Call(form, "OnPasteClicked", form, EventArgs.Empty);
+            Assert.NotEqual(back, view.CurrentPosition);
+            Ui.Call(form, "OnRestoreClick", form, EventArgs.Empty);
+            Assert.Equal(Enumerable.Range(0, 48).Select(i => (byte)i), view.GetEditedBytes());
+            Assert.False(view.IsModified);
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void GoToDialogMovesTheCursorAndCancelLeavesIt()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            Ui.Answer(() => Ui.Call(form, "OnHexViewerDataBound", view, EventArgs.Empty), dialog => {
+                Ui.Find<NumericUpDown>(dialog, box => true).Value = 0x2A;
+                Ui.Click("OK")(dialog);
+            });
+            Assert.Equal(0x2A, view.CurrentPosition);
+            Ui.Answer(() => Ui.Call(form, "OnHexViewerDataBound", view, EventArgs.Empty), dialog => {
+                Ui.Find<NumericUpDown>(dialog, box => true).Value = 3;
+                Ui.Click("Cancel")(dialog);
+            });
+            Assert.Equal(0x2A, view.CurrentPosition);
+            form.Close();
+        }
+    }
+
+    private static HexViewer LoadedView()
+    {
+        HexViewer view = new HexViewer();
+        view.LoadBytes(Enumerable.Range(0, 32).Select(i => (byte)i).ToArray());
+        return view;
+    }
+
+    [Fact]
+    public void SavedMarkerDecidesWhatCountsAsModified()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            view.RecordChange(1, 9);
+            Assert.True(view.IsModified);
+            view.RaiseDataChanged();
+            Assert.False(view.IsModified);
+            Assert.Equal(9, view.GetEditedBytes()[1]);
+            view.RecordChange(1, 9);
+            Assert.False(view.IsModified);
+            view.SetSelectedIndex(0);
+            Assert.True(view.IsModified);
+            Assert.Throws<IndexOutOfRangeException>(() => view.RecordChange(32, 1));
+        }
+    }
+
+    [Fact]
+    public void UndoAndRedoOfSeveralStepsAreAllOrNothing()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            view.RecordChange(1, 9);
+            view.RecordChange(2, 9);
+            view.UndoMultiple(3);
+            Assert.Equal(9, view.GetEditedBytes()[1]);
+            view.UndoMultiple(2);
+            Assert.Equal(new byte[] { 0, 1, 2 }, view.GetEditedBytes().Take(3));
+            view.RedoMultiple(3);
+            Assert.False(view.CanUndo);
+            view.RedoMultiple(1);
+            Assert.Equal(9, view.GetEditedBytes()[1]);
+            view.RecordChange(5, 9);
+            Assert.False(view.CanRedo);
+        }
+    }
+
+    [Fact]
+    public void UpdateDataNeedsBytesOfTheSameLengthAndRecordsOnlyChanges()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            Assert.Throws<IndexOutOfRangeException>(() => view.UpdateData(new byte[31]));
+            Assert.Throws<ArgumentNullException>(() => view.UpdateData(null));
+            view.UpdateData(view.GetEditedBytes());
+            Assert.False(view.CanUndo);
+            byte[] bytes = view.GetEditedBytes();
+            bytes[4] = 0xEE;
+            view.UpdateData(bytes);
+            view.Undo();
+            Assert.False(view.CanUndo);
+        }
+    }
+
+    [Fact]
+    public void TrySetPositionAcceptsOnlyOffsetsInsideTheData()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            Assert.False(view.TrySetPosition(-1));
+            Assert.False(view.TrySetPosition(32));
+            Assert.True(view.TrySetPosition(31));
+            Assert.Equal(31, view.CurrentPosition);
+        }
+    }
+
+    [Fact]
+    public void BackAndForwardStayPairedAndANewMoveDropsForward()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            view.TrySetPosition(5);
+            view.TrySetPosition(10);
+            Assert.True(view.GoBack());
+            Assert.Equal(5, view.CurrentPosition);
+            Assert.True(view.GoBack());
+            Assert.Equal(0, view.CurrentPosition);
+            Assert.False(view.GoBack());
+            Assert.True(view.GoForward());
+            Assert.Equal(5, view.CurrentPosition);
+            view.TrySetPosition(7);
+            Assert.False(view.CanGoForward);
+        }
+    }
+}
