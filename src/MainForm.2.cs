@@ -48,9 +48,9 @@ public partial class MainForm : BaseForm
           ' ',
           '\x0'
         });
-                // Each token keeps only what follows its first '.', with "MZ" removed; a token with
-                // no '.' is kept whole.
-                strArray[index] = strArray[index].Substring(strArray[index].IndexOf('.') + 1).Replace("MZ", "").Trim();
+                // Each token keeps only what follows its first '.', with "MZ" removed, so a token
+                // with no '.' becomes empty and adds no bytes.
+                strArray[index] = strArray[index].Remove(0, Math.Min(strArray[index].Length, strArray[index].Split('.')[0].Length + 1)).Replace("MZ", "").Trim();
                 if (strArray[index].Length > 0)
                 {
                     // Only an 8-character token has its "0x" dropped, e.g. "0x1A2B3C" gives bytes

@@ -40,7 +40,9 @@ internal static class Ui
             if (dialog != null && next < answers.Length)
             {
                 answered = dialog;
-                answers[next++](dialog);
+                // The answer runs after the tick, so a dialog it opens is answered in turn.
+                Action<Form> answer = answers[next++];
+                dialog.BeginInvoke((Action)(() => answer(dialog)));
             }
         };
         timer.Start();
@@ -65,6 +67,13 @@ internal static class Ui
     {
         Answer(form.Close, Click("Yes"));
     }
+
+    /// <summary>
+    /// Presses the dialog's accept (OK) button, or its cancel button.
+    /// </summary>
+    public static void Accept(Form form) => ((Button)form.AcceptButton).PerformClick();
+
+    public static void Cancel(Form form) => ((Button)form.CancelButton).PerformClick();
 
     /// <summary>
     /// Clicks the dialog's button that shows the text.
