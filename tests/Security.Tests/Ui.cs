@@ -32,10 +32,21 @@ internal static class Ui
     /// </summary>
     public static void Answer(Action action, params Action<Form>[] answers)
     {
-        int next = 0;
+        int next = 0, ticks = 0;
         Form answered = null;
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (sender, e) => {
+            // A dialog still open after ten seconds was not answered as the test expected: it is
+            // closed, so the test fails instead of waiting.
+            if (++ticks > 100)
+            {
+                next = -1;
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
+                {
+                    open.Close();
+                }
+                return;
+            }
             Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form != answered && form.Modal);
             if (dialog != null && next < answers.Length)
             {
