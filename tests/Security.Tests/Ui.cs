@@ -20,6 +20,28 @@ internal static class Ui
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void Initialize()
     {
+        // A dialog that stays open for fifteen seconds was not expected by the test: it is
+        // closed, so the test fails instead of waiting.
+        new System.Threading.Thread(() => {
+            Form open = null;
+            for (int seconds = 0; ; System.Threading.Thread.Sleep(1000))
+            {
+                try
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal);
+                    seconds = modal == open ? seconds + 1 : 0;
+                    open = modal;
+                    if (modal != null && seconds == 15)
+                    {
+                        Console.Error.WriteLine("Closing an unanswered dialog: " + modal.Text);
+                        modal.BeginInvoke((Action)modal.Close);
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+        }) { IsBackground = true }.Start();
         // An exception in an event handler fails the test instead of opening the error dialog.
         Application.ThreadException += (sender, e) => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
         // Settings are kept in a temporary folder, not the user's.
@@ -32,7 +54,7 @@ internal static class Ui
     /// </summary>
     public static void Answer(Action action, params Action<Form>[] answers)
     {
-        int next = 0, ticks = 0;
+        int next = 0, ticks = 0, answeredAt = 0;
         Form answered = null;
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (sender, e) => {
@@ -47,9 +69,18 @@ internal static class Ui
                 }
                 return;
             }
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form != answered && form.Modal);
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form.Modal);
+            Form dialog = top != answered ? top : null;
+            // A file dialog may still be filling its view when it is answered and drop the
+            // answer: an answered dialog still on top two seconds later gets it again.
+            if (top != null && top == answered && ticks - answeredAt > 20)
+            {
+                dialog = top;
+                next--;
+            }
             if (dialog != null && next < answers.Length)
             {
+                answeredAt = ticks;
                 answered = dialog;
                 // The answer runs after the tick, so a dialog it opens is answered in turn.
                 Action<Form> answer = answers[next++];
