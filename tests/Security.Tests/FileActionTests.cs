@@ -41,7 +41,7 @@ public class FileActionTests
     [Fact]
     public void SaveAsWritesANewFileAndTheTitleFollows()
     {
-        string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+        string target = Ui.NewFile();
         using (MainForm form = Ui.StartMain(Ui.SmallDump()))
         {
             Ui.Answer(() => Ui.Call(form, "OnSaveAsClick", form, EventArgs.Empty), Ui.ChooseFile(target));
@@ -117,7 +117,7 @@ public class FileActionTests
     public void ExportDumpAndLoadGoThroughFilesTheUserPicks()
     {
         string path = Ui.SmallDump();
-        string text = Path.GetTempFileName(), dump = Path.GetTempFileName(), other = Ui.Dump(Enumerable.Repeat((byte)5, 48).ToArray());
+        string text = Ui.Dump(), dump = Ui.Dump(), other = Ui.Dump(Enumerable.Repeat((byte)5, 48).ToArray());
         using (MainForm form = Ui.StartMain(path))
         {
             Ui.Answer(() => Ui.Call(form, "OnExportClick", form, EventArgs.Empty), Ui.ChooseFile(text), Ui.Click("OK"));

@@ -17,10 +17,20 @@ namespace System.Runtime.CompilerServices
 /// </summary>
 internal static class Ui
 {
+    /// <summary>
+    /// The run's own folder, for settings and test files; file dialogs list little there.
+    /// </summary>
+    public static readonly string Folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "security-tests-" + Guid.NewGuid());
+
+    /// <summary>
+    /// A new file path in the run's folder.
+    /// </summary>
+    public static string NewFile() => System.IO.Path.Combine(Folder, Guid.NewGuid() + ".bin");
+
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void Initialize()
     {
-        // A dialog that stays open for fifteen seconds was not expected by the test: it is
+        // A dialog that stays open for twenty seconds was not expected by the test: it is
         // closed, so the test fails instead of waiting.
         new System.Threading.Thread(() => {
             Form open = null;
@@ -31,7 +41,7 @@ internal static class Ui
                     Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal);
                     seconds = modal == open ? seconds + 1 : 0;
                     open = modal;
-                    if (modal != null && seconds == 15)
+                    if (modal != null && seconds == 20)
                     {
                         Console.Error.WriteLine("Closing an unanswered dialog: " + modal.Text);
                         modal.BeginInvoke((Action)modal.Close);
@@ -45,8 +55,9 @@ internal static class Ui
         // An exception in an event handler fails the test instead of opening the error dialog.
         Application.ThreadException += (sender, e) => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
         // Settings are kept in a temporary folder, not the user's.
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "security-tests-" + Guid.NewGuid()));
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Environment.GetEnvironmentVariable("XDG_DATA_HOME"));
+        System.IO.Directory.CreateDirectory(Folder);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Folder);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);
     }
 
     /// <summary>
@@ -54,13 +65,14 @@ internal static class Ui
     /// </summary>
     public static void Answer(Action action, params Action<Form>[] answers)
     {
-        int next = 0, ticks = 0, answeredAt = 0;
+        int next = 0, ticks = 0, answeredAt = 0, seenAt = 0;
+        Form seen = null;
         Form answered = null;
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (sender, e) => {
-            // A dialog still open after ten seconds was not answered as the test expected: it is
+            // A dialog still open after fifteen seconds was not answered as the test expected: it is
             // closed, so the test fails instead of waiting.
-            if (++ticks > 100)
+            if (++ticks > 150)
             {
                 next = -1;
                 foreach (Form open in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
@@ -70,7 +82,11 @@ internal static class Ui
                 return;
             }
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form.Modal);
-            Form dialog = top != answered ? top : null;
+            // A dialog is answered once it has been shown for half a second: a file dialog still
+            // filling its view can lock up when it is answered.
+            seenAt = top == seen ? seenAt : ticks;
+            seen = top;
+            Form dialog = top != answered && ticks - seenAt >= 5 ? top : null;
             // A file dialog may still be filling its view when it is answered and drop the
             // answer: an answered dialog still on top two seconds later gets it again.
             if (top != null && top == answered && ticks - answeredAt > 20)
@@ -157,7 +173,7 @@ internal static class Ui
     /// </summary>
     public static string Dump(params byte[] bytes)
     {
-        string path = System.IO.Path.GetTempFileName();
+        string path = NewFile();
         System.IO.File.WriteAllBytes(path, bytes);
         return path;
     }
