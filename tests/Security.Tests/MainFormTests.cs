@@ -14,6 +14,7 @@ public class MainFormTests
         {
             Assert.True(form.Visible);
             Assert.True(Ui.Get<HexViewer>(form, "configStore").Visible);
+            Assert.Equal(4, Ui.Get<ImageList>(form, "iconList").Images.Count);
             form.Close();
         }
     }
