@@ -74,12 +74,15 @@ public class MainFormTests
     }
 
     [Fact]
-    public void OpenDialogOpensFromTheMenuAndFromOnOpenClick()
+    public void OpenDialogOpensFromTheMenuBrowseAndOnOpenClick()
     {
         string path = Ui.SmallDump();
         using (MainForm form = Ui.StartMain())
         {
             Ui.Answer(() => Ui.Get<ToolStripMenuItem>(form, "editMenu").PerformClick(), Ui.Click("Cancel"));
+            Ui.Get<TabControl>(form, "mainTabs").SelectedTab = Ui.Get<TabPage>(form, "contentTab");
+            Ui.Pump();
+            Ui.Answer(() => Ui.Get<Button>(form, "browseButton").PerformClick(), Ui.Click("Cancel"));
             Assert.Null(AppState.CurrentFile);
             Ui.Answer(() => Ui.Call(form, "OnOpenClick", form, EventArgs.Empty), Ui.ChooseFile(path));
             Assert.Equal(path, AppState.CurrentFile);
