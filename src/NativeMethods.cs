@@ -9,10 +9,7 @@ internal static class NativeKeyboard
 {
     internal enum MapType : uint
     {
-        MAPVK_VK_TO_VSC = 0,
-        MAPVK_VSC_TO_VK = 1,
-        MAPVK_VK_TO_CHAR = 2,
-        MAPVK_VSC_TO_VK_EX = 3
+        MAPVK_VK_TO_VSC = 0
     }
 
     [DllImport("user32.dll")]

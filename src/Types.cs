@@ -91,14 +91,12 @@ public enum DialogOutcome
 public enum MessageButtons
 {
     OK = MessageBoxButtons.OK,
-    OKCancel = MessageBoxButtons.OKCancel,
     YesNoCancel = MessageBoxButtons.YesNoCancel,
     YesNo = MessageBoxButtons.YesNo
 }
 
 public enum MessageIcon
 {
-    None = MessageBoxIcon.None,
     Error = MessageBoxIcon.Error,
     Question = MessageBoxIcon.Question,
     Warning = MessageBoxIcon.Warning,
