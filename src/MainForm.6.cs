@@ -128,7 +128,7 @@ public partial class MainForm : BaseForm
     private void OnCutClick(object sender, EventArgs e)
     {
         OnSelectAllClick(sender, e);
-        configStore.UpdateData(new byte[configStore.GetSourceBytes().Length]);
+        OnFormatClick(sender, e);
     }
 
     private void OnExportClick(object sender, EventArgs e)
