@@ -219,13 +219,14 @@ public partial class HexViewer : UserControl
             for (var index = 0; index < offsets.Length; index++)
             {
                 var offset = offsets[index];
-                builder.Append(OffsetFormat == 0
+                var label = OffsetFormat == 0
                     ? offset.ToString(TypeCase == 0 ? $"X{length}" : $"X{length}L", CultureInfo.InvariantCulture)
-                    : offset.ToString("X4", CultureInfo.InvariantCulture));
+                    : offset.ToString("X4", CultureInfo.InvariantCulture);
+                builder.Append(label);
 
-                // Each offset is followed by SideOffsetLength placeholders, which act as the gap
-                // between row labels in the rendered column.
-                for (var padding = 0; padding < SideOffsetLength; padding++)
+                // Placeholders pad a shorter offset to the column's width, so each label fills
+                // the one rendered row beside its data row.
+                for (var padding = label.Length; padding < length; padding++)
                 {
                     builder.Append(EmptyPlaceholder);
                 }

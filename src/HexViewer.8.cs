@@ -138,9 +138,9 @@ public partial class HexViewer:UserControl {
       int ab =Math.Min(Math.Max(0, data.Length -1), fb *BytesPerRow +m);
       bool aw =CurrentPosition !=ab;
       bool al =data ==null || data.Length ==0;
-      // The position only moves when the sender is not a PictureBox, or is one shorter than the
-      // hex area.
-      bool an =b.GetType() != typeof (PictureBox) || ((PictureBox)b).Height <HexAreaSize.Height;
+      // The position only moves when the sender is not a PictureBox, or is one at least a row of
+      // the hex area high.
+      bool an =b.GetType() != typeof (PictureBox) || ((PictureBox)b).Height >=HexAreaSize.Height;
 
       // Moves only on a real change with data present, so repeated clicks on the same byte raise
       // no position change.

@@ -155,6 +155,46 @@ public class HexViewTests
         }
     }
 
+    /// <summary>
+    /// Presses the left button on the cell of the box, through the message the window gets; the
+    /// small dump has three rows.
+    /// </summary>
+    private static void PressOnCell(HexViewer view, string box, int column, int row)
+    {
+        PictureBox picture = Ui.Get<PictureBox>(view, box);
+        int x = (2 * column + 1) * picture.Width / (2 * view.BytesPerRow);
+        int y = (2 * row + 1) * picture.Height / 6;
+        Message message = Message.Create(picture.Handle, 0x201, (IntPtr)1, (IntPtr)(y << 16 | x));
+        typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(picture, new object[] { message });
+        Ui.Pump();
+    }
+
+    [Fact]
+    public void PressingOnAByteInEitherPanelSelectsIt()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            PressOnCell(view, "hexBox", 4, 2);
+            Assert.Equal(0x24, view.CurrentPosition);
+            Assert.Equal("0x0024: 0x24", Ui.Get<ToolStripStatusLabel>(form, "timeStatusLabel").Text);
+            PressOnCell(view, "asciiBox", 7, 1);
+            Assert.Equal(0x17, view.CurrentPosition);
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void SideOffsetColumnHasARowForEachDataRow()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            Assert.Equal(Ui.Get<PictureBox>(view, "hexBox").Image.Height, Ui.Get<PictureBox>(view, "headerPictureBox").Image.Height);
+            form.Close();
+        }
+    }
+
     private static HexViewer LoadedView()
     {
         HexViewer view = new HexViewer();
