@@ -68,6 +68,7 @@ public partial class HexViewer : UserControl
 
 	protected override void OnFontChanged(EventArgs b)
 	{
+        base.OnFontChanged(b);
         // Copying the delegate to a local before the null test means a handler removed on another
         // thread between the test and the call cannot cause a null invocation. Delegates are
         // immutable, so the local keeps the list as it was when copied.
@@ -271,7 +272,7 @@ public partial class HexViewer : UserControl
 		EventHandler eventHandler = bookmarkRemovedHandler;
 		if (eventHandler != null)
 		{
-			eventHandler(this, EventArgs.Empty);
+			eventHandler(this, b);
 		}
 	}
 

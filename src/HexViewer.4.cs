@@ -220,8 +220,8 @@ public partial class HexViewer : UserControl
             {
                 var offset = offsets[index];
                 var label = OffsetFormat == 0
-                    ? offset.ToString(TypeCase == 0 ? $"X{length}" : $"X{length}L", CultureInfo.InvariantCulture)
-                    : offset.ToString("X4", CultureInfo.InvariantCulture);
+                    ? offset.ToString(TypeCase == 0 ? $"X{length}" : $"x{length}", CultureInfo.InvariantCulture)
+                    : offset.ToString($"D{length}", CultureInfo.InvariantCulture);
                 builder.Append(label);
 
                 // Placeholders pad a shorter offset to the column's width, so each label fills
@@ -325,11 +325,12 @@ public partial class HexViewer : UserControl
 
         var position = CurrentPosition;
         var text = OffsetFormat == 0
-            ? position.ToString(TypeCase == 0 ? $"X{SideOffsetLength}" : $"X{SideOffsetLength}L", CultureInfo.InvariantCulture)
-            : position.ToString($"X{SideOffsetLength}L", CultureInfo.InvariantCulture);
+            ? position.ToString(TypeCase == 0 ? $"X{SideOffsetLength}" : $"x{SideOffsetLength}", CultureInfo.InvariantCulture)
+            : position.ToString($"D{SideOffsetLength}", CultureInfo.InvariantCulture);
         // The current position is drawn underlined in blue to set it apart from the plain row
         // offsets.
-        resizeBox.Image = RenderDataBitmap(Encoding.ASCII.GetBytes(text), new Font(Font, Font.Style | FontStyle.Underline), Color.Blue, BackColor, DisplayMode.Ascii, SideOffsetLength, SideOffsetLength, null, ColumnKind.Header, 1, 4);
+        using (Font underlined = new Font(Font, Font.Style | FontStyle.Underline))
+            resizeBox.Image = RenderDataBitmap(Encoding.ASCII.GetBytes(text), underlined, Color.Blue, BackColor, DisplayMode.Ascii, SideOffsetLength, SideOffsetLength, null, ColumnKind.Header, 1, 4);
     }
     private void LayoutControls()
     {
@@ -337,9 +338,11 @@ public partial class HexViewer : UserControl
         // wide enough for both its content and the column header.
         hexPanel.Width = ShowAsciiPanel ? Math.Max(hexBox.Image?.Size.Width ?? baseSize.Width, asciiCaret.Width) : Width;
         hexPanel.Top = ShowTopHeaders ? asciiCaret.Height : baseSize.Width;
+        // The side column takes its image's width before the hex panel is placed beside it.
+        headerPictureBox.Size = headerPictureBox.Image?.Size ?? baseSize;
+        addressPanel.Width = headerPictureBox.Width;
         hexPanel.Left = ShowOffsetSidePanel ? addressPanel.Width : baseSize.Width;
         hexPanel.Height = Height - hexPanel.Top;
-        addressPanel.Width = headerPictureBox.Width;
         addressPanel.Top = ShowTopHeaders ? Math.Max(asciiCaret.Height, footerBox.Height) : baseSize.Width;
         // The flag is cleared and then set again within this method, so resizeBox is resized on
         // every layout pass.
@@ -359,7 +362,6 @@ public partial class HexViewer : UserControl
         asciiBox.Size = asciiBox.Image?.Size ?? baseSize;
         footerBox.Size = footerBox.Image?.Size ?? baseSize;
         footerBox.Top = 0;
-        headerPictureBox.Size = headerPictureBox.Image?.Size ?? baseSize;
         if (!layoutSuspended)
         {
             layoutSuspended = true;

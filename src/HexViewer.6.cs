@@ -139,7 +139,7 @@ public partial class HexViewer : UserControl
                         // unsaved changes. Only content cells hold data bytes, and
                         // index < bytes.Length keeps cells past the end out.
                         if (HighlightSimilarBytes && activePanel && kind == ColumnKind.Content && index < bytes.Length
-                            && CurrentPosition >= 0 && data.Length >= CurrentPosition && index != CurrentPosition
+                            && CurrentPosition >= 0 && data.Length > CurrentPosition && index != CurrentPosition
                             && GetEditedBytes()[index] == GetEditedBytes()[CurrentPosition])
                         {
                             graphics2.FillRectangle(similarBrush, x, y, cellWidth + 1, cellHeight + 1);

@@ -76,6 +76,8 @@ public partial class HexViewer : UserControl
             {
                 Name = "scrollbarVertical"
             };
+            // Attached only when the bar is created, so repeated calls do not subscribe it twice.
+            this.buffer.RuQ.ValueChanged += new EventHandler(this.OnVerticalScroll);
         }
         if (this.buffer.FxQ == null)
         {
@@ -88,9 +90,6 @@ public partial class HexViewer : UserControl
             this.buffer.FxQ.ValueChanged += new EventHandler(this.OnHorizontalScroll);
         }
         base.Controls.Add(this.buffer.RuQ);
-        // The vertical handler is attached on every call, so each UpdateScrollBars adds another
-        // subscription.
-        this.buffer.RuQ.ValueChanged += new EventHandler(this.OnVerticalScroll);
         base.Controls.Add(this.buffer.FxQ);
     }
     private void UpdateScrollBars()
@@ -182,19 +181,20 @@ public partial class HexViewer : UserControl
         {
             return;
         }
+        this.SuspendLayout();
+        // Rows are stacked at an even-rounded row height plus VerticalPadding; for example
+        // with height 15 rounded up to 16 and padding 4, row 3 puts the boxes at top -60.
+        int top = 0 - b * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding);
+        // The header, hex and text boxes move together so their rows stay aligned.
+        this.headerPictureBox.Top = (this.hexBox.Top = (this.asciiBox.Top = top));
         // Setting Value raises ValueChanged, which calls back into ScrollToRow; this check ends
-        // that loop once the value matches.
+        // that loop once the value matches. A value the scroll bar already holds still moves the
+        // boxes above.
         if (this.buffer.RuQ.Value != b)
         {
-            this.SuspendLayout();
-            // Rows are stacked at an even-rounded row height plus VerticalPadding; for example
-            // with height 15 rounded up to 16 and padding 4, row 3 puts the boxes at top -60.
-            int top = 0 - b * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding);
-            // The header, hex and text boxes move together so their rows stay aligned.
-            this.headerPictureBox.Top = (this.hexBox.Top = (this.asciiBox.Top = top));
             this.buffer.RuQ.Value = b;
-            this.ResumeLayout();
         }
+        this.ResumeLayout();
     }
     public void EnsureRowVisible()
     {

@@ -195,6 +195,61 @@ public class HexViewTests
         }
     }
 
+    [Fact]
+    public void DraggingTheScrollBarMovesTheRows()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            form.ClientSize = new System.Drawing.Size(800, 200);
+            Ui.Pump();
+            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            // A drag sets the bar's value first, then raises its value change.
+            view.Controls.OfType<VScrollBar>().Single().Value = 1;
+            Assert.True(Ui.Get<PictureBox>(view, "hexBox").Top < 0);
+            Assert.Equal(Ui.Get<PictureBox>(view, "hexBox").Top, Ui.Get<PictureBox>(view, "headerPictureBox").Top);
+            form.Close();
+        }
+    }
+
+    private static int[] Pixels(HexViewer view, string box)
+    {
+        System.Drawing.Bitmap image = (System.Drawing.Bitmap)Ui.Get<PictureBox>(view, box).Image;
+        return Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width).ToArgb()).ToArray();
+    }
+
+    [Fact]
+    public void OffsetLabelsFollowTheLetterCaseAndTheDecimalBase()
+    {
+        using (MainForm form = Ui.StartMain(Ui.SmallDump()))
+        {
+            HexViewer view = FocusedView(form);
+            view.TrySetPosition(0x10);
+            int[] position = Pixels(view, "resizeBox");
+            int[] side = Pixels(view, "headerPictureBox");
+            // 0000, 0010 and 0020 hold no letters: lower case draws them the same.
+            view.TypeCase = HexViewer.LetterCase.Lower;
+            Assert.Equal(side, Pixels(view, "headerPictureBox"));
+            Assert.Equal(position, Pixels(view, "resizeBox"));
+            view.TypeCase = HexViewer.LetterCase.Upper;
+            view.OffsetFormat = NumberBase.Decimal;
+            view.TrySetPosition(10);
+            Assert.Equal(position, Pixels(view, "resizeBox"));
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void FontChangeIsAnnouncedToControlSubscribers()
+    {
+        using (HexViewer view = LoadedView())
+        {
+            int raised = 0;
+            ((Control)view).FontChanged += (sender, e) => raised++;
+            view.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 12);
+            Assert.Equal(1, raised);
+        }
+    }
+
     private static HexViewer LoadedView()
     {
         HexViewer view = new HexViewer();
