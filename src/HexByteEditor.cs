@@ -139,7 +139,7 @@ using System.Windows.Forms;
          // && binds tighter than ||: an empty box on Backspace, or a hex key while focused, resets
          // the value to 0.
          if (e.KeyCode == Keys.Back && txtByte.Text.Length < 1 ||
-             _entered && Data.ValidateHex(e.KeyData.ToString()[0]))
+             _entered && Data.ValidateHex((char)e.KeyValue))
          {
              Value = 0;
          }

@@ -32,7 +32,7 @@ public class OptionPickerDialog : BaseForm
 		defaultValue = defaultChoice;
 		optionFlag = flag;
 		Result = DialogOutcome.None;
-		new OptionPickerDialog().ShowDialog();
+		using (OptionPickerDialog dialog = new OptionPickerDialog()) dialog.ShowDialog();
 		return selectedValue;
 	}
 

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 public class PromptDialog : BaseForm
 {
 	/// <summary>
-	/// State is static and shared across instances, so the setters must run before ShowDialog and
-	/// the values last into the next prompt.
+	/// State is static and shared across instances, so the setters must run before ShowDialog.
 	/// </summary>
 	private static string headerText;
 	
@@ -61,8 +60,10 @@ public class PromptDialog : BaseForm
 		PromptDialog.headerText = header;
 		PromptDialog.titleText = title;
 		PromptDialog.defaultText = defaultValue;
+		PromptDialog.resultText = null;
+		PromptDialog.Outcome = DialogOutcome.None;
 		string aa;
-		new PromptDialog().ShowDialog();
+		using (PromptDialog dialog = new PromptDialog()) dialog.ShowDialog();
 		aa = PromptDialog.resultText;
 		return aa;
 	}
@@ -74,11 +75,12 @@ public class PromptDialog : BaseForm
 	/// <param name="title">The window title.</param>
 	public static string PromptText(string header, string title)
 	{
-		// defaultText is not reset here, so a default from an earlier PromptWithDefault call is
-		// shown again.
 		PromptDialog.headerText = header;
 		PromptDialog.titleText = title;
-		new PromptDialog().ShowDialog();
+		PromptDialog.defaultText = null;
+		PromptDialog.resultText = null;
+		PromptDialog.Outcome = DialogOutcome.None;
+		using (PromptDialog dialog = new PromptDialog()) dialog.ShowDialog();
 		return PromptDialog.resultText;
 	}
 	

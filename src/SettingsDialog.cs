@@ -34,7 +34,7 @@ public class SettingsDialog:BaseForm {
 		SettingsDialog.MaxNum = MaxNum;
 		SettingsDialog.MinNum = MinNum;
 		SettingsDialog.Hex = Hex;
-		new SettingsDialog().ShowDialog();
+		using (SettingsDialog dialog = new SettingsDialog()) dialog.ShowDialog();
 		// On Cancel, value holds whatever NumericUpDown1ValueChanged last stored, so callers must
 		// check Result to tell confirm from cancel.
 		return value;

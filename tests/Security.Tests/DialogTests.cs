@@ -60,9 +60,16 @@ public class DialogTests
         });
         Assert.Equal("new name", text);
         Assert.Equal(DialogOutcome.OK, PromptDialog.Outcome);
-        Ui.Answer(() => text = PromptDialog.PromptText("Name", "Prompt"), Ui.Accept);
+        Ui.Answer(() => text = PromptDialog.PromptWithDefault("Name", "Prompt", "base"), Ui.Accept);
         Assert.Equal("base", text);
         Assert.Equal(DialogOutcome.Unchanged, PromptDialog.Outcome);
+        // A plain prompt offers no earlier default, and one closed by the system returns nothing.
+        Ui.Answer(() => text = PromptDialog.PromptText("Name", "Prompt"), dialog => {
+            Assert.Equal("", Ui.Find<TextBox>(dialog, b => true).Text);
+            dialog.Close();
+        });
+        Assert.Null(text);
+        Assert.Equal(DialogOutcome.None, PromptDialog.Outcome);
         Ui.Answer(() => text = PromptDialog.PromptText("Name", "Prompt"), Ui.Cancel);
         Assert.Null(text);
         Assert.Equal(DialogOutcome.Cancel, PromptDialog.Outcome);
@@ -87,12 +94,13 @@ public class DialogTests
             Ui.Find<Button>(editor, b => b.Text == "-").PerformClick();
             Assert.Equal(0, editor.Value);
             box.Focus();
-            Ui.Type(form, Keys.Up);
+            Ui.Type(form, Keys.Up, Keys.Up, Keys.Down);
             Assert.Equal(1, editor.Value);
             KeyPressEventArgs letter = new KeyPressEventArgs('g');
             Ui.Call(box, "OnKeyPress", letter);
             Assert.True(letter.Handled);
             box.Text = "1F";
+            Ui.Type(form, Keys.Back);
             Assert.Equal(0x1F, editor.Value);
             Assert.Equal("1F", box.Text);
             form.Close();
