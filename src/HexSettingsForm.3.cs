@@ -106,8 +106,8 @@ public partial class HexSettingsForm : BaseForm
       // The combo item Multilingual.TcqG stands for the saved row width; any other text must parse
       // as an integer, and a non-numeric entry throws here because this handler has no try block.
       bytesPerRow = bytesPerRowCombo.Text != Multilingual.TcqG ? Int32.Parse(bytesPerRowCombo.Text) : settings.hexViewBytesPerRow;
-      // The colour and progress compare the chosen row width with hexViewGroupBytes, not with
-      // hexViewBytesPerRow.
+      // The combo holds the group size (bytesPerRow feeds hexView.GroupSize), so the colour and
+      // progress compare it with hexViewGroupBytes.
       colorLabel.ForeColor = GetStatusColor(!(settings.hexViewGroupBytes == bytesPerRow));
       ApplyHexViewSettings();
       AdjustProgress(!(settings.hexViewGroupBytes == bytesPerRow));

@@ -1118,7 +1118,7 @@ public partial class HexSettingsForm : BaseForm
 		opacityTrack.TickFrequency = 10;
 		opacityTrack.Value = 10;
 		opacityTrack.ValueChanged += new System.EventHandler(OnOpacityValueChanged);
-		opacityTrack.Leave += new System.EventHandler(ResetOpacityOnEnter);
+		opacityTrack.MouseEnter += new System.EventHandler(ResetOpacityOnEnter);
 		opacityTrack.MouseDown += new System.Windows.Forms.MouseEventHandler(OnOpacityMouseDown);
 		opacityTrack.MouseLeave += new System.EventHandler(ResetOpacityOnLeave);
 		opacityTrack.MouseUp += new System.Windows.Forms.MouseEventHandler(OnOpacityMouseUp);

@@ -283,7 +283,7 @@ public partial class HexSettingsForm : BaseForm {
 
         hexBackColor = settings.hexViewBgColor;
 		bgColorSwatch.BackColor = settings.hexViewBgColor;
-		fontDialog.Color = hexBackColor;
+		fontDialog.Color = hexFontColor;
         fontColorSwatch.BackColor = settings.hexViewFontColor;
 
         nonAsciiPlaceholderBox.Text = settings.textViewNonAsciiPlaceholder.ToString();

@@ -41,9 +41,9 @@ public partial class MainForm : BaseForm
 
         if (Path.GetExtension(filePath) == Module.gjQ<string>(-1397041030))
         {
-            string text = File.ReadAllText(filePath);
             try
             {
+                string text = File.ReadAllText(filePath);
                 AppState.Rw = null;
                 bool hasEntries = text.Contains(Module.KjQ<string>(-1125254049)) ||
                                   text.Contains(Module.KjQ<string>(-1125256308)) ||

@@ -23,6 +23,7 @@ public class SettingsAndLogTests
         using (MainForm form = Ui.StartMain(Ui.SmallDump()))
         {
             Ui.Answer(() => Ui.Call(form, "OnSettingsClick", form, EventArgs.Empty), dialog => {
+                Assert.Equal(Settings.Default.hexViewFontColor, Ui.Get<FontDialog>(dialog, "fontDialog").Color);
                 CheckBox grid = Ui.Get<CheckBox>(dialog, "showGridCheck");
                 grid.Checked = true;
                 Assert.Equal(Color.Red, grid.ForeColor);
