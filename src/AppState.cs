@@ -5,18 +5,18 @@ using SpdReaderWriterGUI.Properties;
 
 public static class AppState
 {
-    private static byte[] cp;
+    private static byte[] loadedData;
 
     /// <summary>
-    /// The loaded data. Each assignment renews kw and is handed on through DataChanged.
+    /// The loaded data. Each assignment renews LoadedSpd and is handed on through DataChanged.
     /// </summary>
-    public static byte[] cP
+    public static byte[] LoadedData
     {
-        get { return cp; }
+        get { return loadedData; }
         set
         {
-            cp = value;
-            kw = value == null ? null : new Spd(value);
+            loadedData = value;
+            LoadedSpd = value == null ? null : new Spd(value);
             DataChanged?.Invoke(null, EventArgs.Empty);
         }
     }
@@ -26,9 +26,9 @@ public static class AppState
     /// <summary>
     /// The path of a raw file whose data validated.
     /// </summary>
-    public static string Rw;
+    public static string RawFilePath;
 
-    public static Spd kw;
+    public static Spd LoadedSpd;
 
     public static string CurrentFile;
 
@@ -66,10 +66,10 @@ public static class Multilingual
     /// <summary>
     /// Font button caption: name, size, style.
     /// </summary>
-    public static string TcqC = "{0}, {1}, {2}";
+    public static string FontCaptionFormat = "{0}, {1}, {2}";
 
     /// <summary>
     /// Group size item that stands for a whole row.
     /// </summary>
-    public static string TcqG = "Row";
+    public static string WholeRowItem = "Row";
 }

@@ -5,7 +5,7 @@ public class BaseForm : Form
     /// <summary>
     /// Set while a file dialog of the program is open.
     /// </summary>
-    public static bool jxQ;
+    public static bool FileDialogOpen;
 
     /// <summary>
     /// Lets MainForm.WndProc bring the window forward when it is signalled.
@@ -17,10 +17,10 @@ public static class Dialogs
 {
     public static DialogOutcome Show(string title, string text, MessageButtons buttons, MessageIcon icon)
     {
-        return YD(text, title, buttons, icon);
+        return ShowMessage(text, title, buttons, icon);
     }
 
-    public static DialogOutcome YD(string text, string title, MessageButtons buttons, MessageIcon icon)
+    public static DialogOutcome ShowMessage(string text, string title, MessageButtons buttons, MessageIcon icon)
     {
         return (DialogOutcome)MessageBox.Show(text, title, (MessageBoxButtons)buttons, (MessageBoxIcon)icon);
     }

@@ -24,7 +24,7 @@ public partial class HexSettingsForm : BaseForm
 		baudLabel = new System.Windows.Forms.Label();
 		nonAsciiPlaceholderBox = new System.Windows.Forms.TextBox();
 		statusLabel = new System.Windows.Forms.Label();
-		bytesPerRowCombo = new System.Windows.Forms.ComboBox();
+		groupSizeCombo = new System.Windows.Forms.ComboBox();
 		showGridCheck = new System.Windows.Forms.CheckBox();
 		websiteLink = new System.Windows.Forms.LinkLabel();
 		copyPreviewLabel = new System.Windows.Forms.Label();
@@ -126,13 +126,13 @@ public partial class HexSettingsForm : BaseForm
 		Name = "HexSettingsForm";
 		Text = "Extras";
 		Load += new System.EventHandler(HandleFormLoad);
-		editMenuItem.Image = (System.Drawing.Image) ImageResources.Picture24;
+		editMenuItem.Image = ImageResources.Picture24;
 		editMenuItem.Name = "editMenuItem";
 		editMenuItem.ShortcutKeyDisplayString = "";
 		editMenuItem.Size = new System.Drawing.Size(355, 26);
 		editMenuItem.Text = "Copy &Global Properties To All Outputs";
 		editMenuItem.Click += new System.EventHandler(OnApplyClicked);
-		viewMenuItem.Image = (System.Drawing.Image) ImageResources.Picture04;
+		viewMenuItem.Image = ImageResources.Picture04;
 		viewMenuItem.Name = "viewMenuItem";
 		viewMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.D;
 		viewMenuItem.Size = new System.Drawing.Size(355, 26);
@@ -519,7 +519,7 @@ public partial class HexSettingsForm : BaseForm
 		connectionGroup.Controls.Add(baudLabel);
 		connectionGroup.Controls.Add(nonAsciiPlaceholderBox);
 		connectionGroup.Controls.Add(statusLabel);
-		connectionGroup.Controls.Add(bytesPerRowCombo);
+		connectionGroup.Controls.Add(groupSizeCombo);
 		connectionGroup.Controls.Add(showGridCheck);
 		connectionGroup.Controls.Add(websiteLink);
 		connectionGroup.Controls.Add(copyPreviewLabel);
@@ -598,21 +598,21 @@ public partial class HexSettingsForm : BaseForm
 		statusLabel.TabIndex = 2;
 		statusLabel.Text = "";
 		// 
-		// bytesPerRowCombo
+		// groupSizeCombo
 		// 
-		bytesPerRowCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-		bytesPerRowCombo.FormattingEnabled = true;
-		bytesPerRowCombo.Items.AddRange(new object[] {
+		groupSizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+		groupSizeCombo.FormattingEnabled = true;
+		groupSizeCombo.Items.AddRange(new object[] {
 			"2",
 			"4",
 			"8",
-			Multilingual.TcqG});
-		bytesPerRowCombo.Location = new System.Drawing.Point(150, 26);
-		bytesPerRowCombo.Name = "bytesPerRowCombo";
-		bytesPerRowCombo.Size = new System.Drawing.Size(90, 21);
-		bytesPerRowCombo.TabIndex = 8;
-		helpToolTip.SetToolTip(bytesPerRowCombo, "");
-		bytesPerRowCombo.SelectedIndexChanged += new System.EventHandler(OnBytesPerRowChanged);
+			Multilingual.WholeRowItem});
+		groupSizeCombo.Location = new System.Drawing.Point(150, 26);
+		groupSizeCombo.Name = "groupSizeCombo";
+		groupSizeCombo.Size = new System.Drawing.Size(90, 21);
+		groupSizeCombo.TabIndex = 8;
+		helpToolTip.SetToolTip(groupSizeCombo, "");
+		groupSizeCombo.SelectedIndexChanged += new System.EventHandler(OnGroupSizeChanged);
 		// 
 		// showGridCheck
 		// 

@@ -49,7 +49,7 @@ public partial class HexSettingsForm : BaseForm
         settings.hexViewShowGrid = showGridCheck.Checked;
         settings.hexVewOffsetDecimal = offsetDecimalCheck.Checked;
         int groupSize;
-        settings.hexViewGroupBytes = int.TryParse(bytesPerRowCombo.Text, out groupSize) ? groupSize : settings.hexViewBytesPerRow;
+        settings.hexViewGroupBytes = int.TryParse(groupSizeCombo.Text, out groupSize) ? groupSize : settings.hexViewBytesPerRow;
         settings.hexViewShowOffset = showOffsetCheck.Checked;
         settings.hexViewCopyFormatting = copyFormattingCheck.Checked;
         // First throws InvalidOperationException if no copy format matches the selection, so one
@@ -81,9 +81,9 @@ public partial class HexSettingsForm : BaseForm
         settings.Save();
         // The changed-option count is cleared once the values are persisted, because nothing
         // differs from the saved settings any more.
-        ProgressCount = 0;
+        ChangeCount = 0;
 
-        if (isReading)
+        if (connectionSettingsChanged)
         {
             MainForm.DebugEnabled = true;
         }
@@ -132,9 +132,9 @@ public partial class HexSettingsForm : BaseForm
 
     void UpdateCounterLabel(object sender, EventArgs e)
     {
-        deviceTypeLabel.Text = ProgressCount > 1 ? string.Format(Lang.Get("fwUpdateDownloadCount"),
-            ProgressCount) : string.Format(Lang.Get("fwUpdateDownloadCountOne"), ProgressCount);
-        helpLink.Visible = deviceTypeLabel.Visible = ProgressCount > 0;
+        deviceTypeLabel.Text = ChangeCount > 1 ? string.Format(Lang.Get("fwUpdateDownloadCount"),
+            ChangeCount) : string.Format(Lang.Get("fwUpdateDownloadCountOne"), ChangeCount);
+        helpLink.Visible = deviceTypeLabel.Visible = ChangeCount > 0;
         // Put the link just after the label's right edge, separated by the label's left margin.
         helpLink.Left = deviceTypeLabel.Left + deviceTypeLabel.Width + deviceTypeLabel.Margin.Left;
         deviceTypeLabel.ForeColor = GetStatusColor(true);
@@ -157,7 +157,7 @@ public partial class HexSettingsForm : BaseForm
         }
 
         infoLabel.ForeColor = GetStatusColor(hexFont != settings.hexViewFont);
-        AdjustProgress(hexFont != settings.hexViewFont);
+        AdjustChangeCount(hexFont != settings.hexViewFont);
 
         // Reopening the dialog starts from the font now in use.
         fontDialog.Font = hexFont;
@@ -180,7 +180,7 @@ public partial class HexSettingsForm : BaseForm
         bgColorSwatch.BackColor = hexBackColor;
 
         statusLabel.ForeColor = GetStatusColor(hexBackColor != settings.hexViewBgColor);
-        AdjustProgress(hexBackColor != settings.hexViewBgColor);
+        AdjustChangeCount(hexBackColor != settings.hexViewBgColor);
 
         // Contrast is checked before the preview is updated, so the warning appears alongside the
         // new colours.
@@ -197,7 +197,7 @@ public partial class HexSettingsForm : BaseForm
         hexView.ForeColor = hexFontColor;
         hexView.BackColor = hexBackColor;
         hexView.NonAsciiPlaceholder = nonAsciiPlaceholder;
-        hexView.GroupSize = bytesPerRow;
+        hexView.GroupSize = selectedGroupSize;
         hexView.OffsetFormat = offsetDecimalCheck.Checked ? NumberBase.Decimal : NumberBase.Hexadecimal;
         hexView.ShowContentGrid = showGridCheck.Checked;
         hexView.ShowOffsetPanel = showOffsetCheck.Checked;
@@ -287,7 +287,7 @@ public partial class HexSettingsForm : BaseForm
             return;
         }
 
-        isReading = true;
+        connectionSettingsChanged = true;
     }
 
     void ChooseFontColor(object sender, EventArgs e)
@@ -306,7 +306,7 @@ public partial class HexSettingsForm : BaseForm
         hexFontColor = ((PictureBox)sender).BackColor;
 
         infoLabel.ForeColor = GetStatusColor(hexFontColor != settings.hexViewFontColor);
-        AdjustProgress(hexFontColor != settings.hexViewFontColor);
+        AdjustChangeCount(hexFontColor != settings.hexViewFontColor);
 
         CheckColorContrast();
         ApplyHexViewSettings();
@@ -326,41 +326,41 @@ public partial class HexSettingsForm : BaseForm
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.logAutoscroll ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.logAutoscroll == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.logAutoscroll == ((CheckBox)sender).Checked));
     }
 
     void OnCheckWpChanged(object sender, EventArgs e)
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.writeCheckWpBeforeWrite ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.writeCheckWpBeforeWrite == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.writeCheckWpBeforeWrite == ((CheckBox)sender).Checked));
     }
 
     void OnWriteWarningChanged(object sender, EventArgs e)
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.writeWarning ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.writeWarning == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.writeWarning == ((CheckBox)sender).Checked));
     }
 
     void OnWriteVerifyChanged(object sender, EventArgs e)
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.writeVerify ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.writeVerify == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.writeVerify == ((CheckBox)sender).Checked));
     }
 
     void OnOverwriteAllChanged(object sender, EventArgs e)
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.writeOverwriteAllBytes ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.writeOverwriteAllBytes == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.writeOverwriteAllBytes == ((CheckBox)sender).Checked));
     }
 
     void OnIgnoreBadCrcChanged(object sender, EventArgs e)
     {
         ((CheckBox)sender).ForeColor = GetStatusColor(!(settings.writeIgnoreBadCrc ==
             ((CheckBox)sender).Checked));
-        AdjustProgress(!(settings.writeIgnoreBadCrc == ((CheckBox)sender).Checked));
+        AdjustChangeCount(!(settings.writeIgnoreBadCrc == ((CheckBox)sender).Checked));
     }
 }

@@ -11,12 +11,12 @@ using SpdReaderWriterGUI;
 using SpdReaderWriterGUI.Properties;
 
 public partial class HexSettingsForm : BaseForm {
-    private int bytesPerRow;
-    private bool isReading;
-    private uint progressValue;
-    private bool hasChanges;
+    private int selectedGroupSize;
+    private bool connectionSettingsChanged;
+    private uint changeCount;
+    private bool opacitySliding;
 
-    public static HexViewer ProgressDialog;
+    public static HexViewer PreviewViewer;
 
     private TabControl mainTabs;
     private TabPage generalTab;
@@ -48,7 +48,7 @@ public partial class HexSettingsForm : BaseForm {
     private ToolStripMenuItem toolsMenuItem;
     private ToolStripMenuItem helpMenuItem;
     private CheckBox overwriteAllCheck;
-    private ComboBox bytesPerRowCombo;
+    private ComboBox groupSizeCombo;
     private GroupBox hexViewGroup;
     private TextBox nonAsciiPlaceholderBox;
     private Label placeholderLabel;
@@ -110,21 +110,21 @@ public partial class HexSettingsForm : BaseForm {
     private NumericUpDown timeoutUpDown;
     private Label smbusPciLabel;
 
-    public uint ProgressCount {
+    public uint ChangeCount {
         get {
-            return progressValue;
+            return changeCount;
         }
         private set {
-            progressValue = value;
+            changeCount = value;
             // This raises ValueChanged on every assignment, even when the value is unchanged, so
             // resetting to 0 still notifies listeners.
-            RaiseValueChanged(new Nf { jcQ = value });
+            RaiseValueChanged(new CountEventArgs { Count = value });
         }
     }
 
     public event EventHandler ValueChanged;
 
-    protected virtual void RaiseValueChanged(Nf e) {
+    protected virtual void RaiseValueChanged(CountEventArgs e) {
         // The delegate is copied to a local first so that a handler unsubscribing between the null
         // check and the call cannot leave a null to invoke.
         EventHandler handler = ValueChanged;
@@ -133,14 +133,14 @@ public partial class HexSettingsForm : BaseForm {
         }
     }
 
-    public void AdjustProgress(bool increment) {
+    public void AdjustChangeCount(bool increment) {
         // A decrement stops at zero. The counter is a uint, so decrementing 0 would wrap to
         // 4294967295.
         if (increment) {
-            ProgressCount++;
+            ChangeCount++;
         }
-        else if (ProgressCount != 0) {
-            ProgressCount--;
+        else if (ChangeCount != 0) {
+            ChangeCount--;
         }
     }
 
@@ -254,12 +254,12 @@ public partial class HexSettingsForm : BaseForm {
 		autoConnectDeviceCombo.Items.Add(DeviceType.Arduino);
 		autoConnectDeviceCombo.Items.Add(DeviceType.Smbus);
 
-		ProgressDialog = new HexViewer {
+		PreviewViewer = new HexViewer {
 			Visible = false
 		};
 
-		ProgressDialog.LoadBytes(Data.stQ);
-		ProgressDialog.Dispose();
+		PreviewViewer.LoadBytes(Data.SampleBytes);
+		PreviewViewer.Dispose();
 
 		ApplySettings();
 	}
@@ -278,7 +278,7 @@ public partial class HexSettingsForm : BaseForm {
 		hexFont = settings.hexViewFont;
 		// The size is rounded for display only. Math.Round uses banker's rounding, so 9.75 shows
 		// as 10 and 10.5 also shows as 10.
-		fontButton.Text = string.Format(Multilingual.TcqC, settings.hexViewFont.Name, Math.Round(settings.hexViewFont.Size).ToString(CultureInfo.CurrentCulture), settings.hexViewFont.Style);
+		fontButton.Text = string.Format(Multilingual.FontCaptionFormat, settings.hexViewFont.Name, Math.Round(settings.hexViewFont.Size).ToString(CultureInfo.CurrentCulture), settings.hexViewFont.Style);
 		fontDialog.Font = hexFont;
 
         hexBackColor = settings.hexViewBgColor;
@@ -288,9 +288,9 @@ public partial class HexSettingsForm : BaseForm {
 
         nonAsciiPlaceholderBox.Text = settings.textViewNonAsciiPlaceholder.ToString();
 
-        bytesPerRow = settings.hexViewBytesPerRow;
+        selectedGroupSize = settings.hexViewBytesPerRow;
         // When the group size equals the row length, a text label is shown instead of the number.
-        bytesPerRowCombo.Text = settings.hexViewGroupBytes == settings.hexViewBytesPerRow ? Multilingual.TcqG : settings.hexViewGroupBytes.ToString();
+        groupSizeCombo.Text = settings.hexViewGroupBytes == settings.hexViewBytesPerRow ? Multilingual.WholeRowItem : settings.hexViewGroupBytes.ToString();
 		
 		copyFormatCombo.Items.Clear();
         // The combo items are filled in dictionary order, and the text is then chosen by looking
@@ -310,7 +310,7 @@ public partial class HexSettingsForm : BaseForm {
 		}
 
 		baudCombo.Text = settings.spBaudRate.ToString();
-		copyPreviewLabel.Text = ProgressDialog.FormatBytes(settings.hexViewCopyFormat, settings.hexViewCopyFormatting);
+		copyPreviewLabel.Text = PreviewViewer.FormatBytes(settings.hexViewCopyFormat, settings.hexViewCopyFormatting);
 		
 		// The combo is resized to its preferred width so the longest format name fits.
 		copyFormatCombo.Width = copyFormatCombo.GetPreferredSize(copyFormatCombo.Size).Width;
@@ -321,9 +321,9 @@ public partial class HexSettingsForm : BaseForm {
         hexView.LoadBytes(Data.ConsecutiveArray<byte>(0, 10));
 		hexView.Refresh();
 
-		isReading = false;
+		connectionSettingsChanged = false;
 		// The counter is reset here, which also notifies ValueChanged listeners with 0.
-		ProgressCount = 0;
+		ChangeCount = 0;
 		// The device choice is editable only while auto-connect is enabled.
 		autoConnectDeviceCombo.Enabled = settings.autoConnect;
 		// Setting NumericUpDown.Value throws ArgumentOutOfRangeException if the saved value lies

@@ -18,7 +18,7 @@ public partial class HexViewer : UserControl
     private void HandleNavigationKey(NavigationKey key)
     {
         int position;
-        OrQ();
+        ClearPendingNibble();
         switch (key)
         {
             case NavigationKey.Up:
@@ -100,9 +100,9 @@ public partial class HexViewer : UserControl
         }
     }
 
-    private void HandleScrollKey(ScrollKey armdir)
+    private void HandleScrollKey(ScrollKey key)
     {
-        switch (armdir)
+        switch (key)
         {
             case ScrollKey.Up:
                 this.ScrollToRow(this.CurrentRow - 1);
@@ -142,11 +142,11 @@ public partial class HexViewer : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string FormatBytes(CopyFormat CF, bool wrapLines)
+    public string FormatBytes(CopyFormat format, bool wrapLines)
     {
         string prefix = string.Empty;
         string separator = ", ";
-        switch (CF)
+        switch (format)
         {
             case CopyFormat.SpaceDelimited:
                 // Trims the comma from ", " to leave a single space.
@@ -179,9 +179,9 @@ public partial class HexViewer : UserControl
 
         StringBuilder builder = new StringBuilder();
         // Java bytes are signed, so values above 127 need a (byte) cast in the literal.
-        bool flag = CF == CopyFormat.JavaByteArray;
+        bool javaArray = format == CopyFormat.JavaByteArray;
         // VB hex literals are always written in upper case, whatever the chosen letter case.
-        string hexFormat = (TypeCase == LetterCase.Upper || CF == CopyFormat.VbByteArray) ? "X2" : "x2";
+        string hexFormat = (TypeCase == LetterCase.Upper || format == CopyFormat.VbByteArray) ? "X2" : "x2";
 
         for (int i = 0; i < this.GetEditedBytes().Length; i++)
         {
@@ -190,7 +190,7 @@ public partial class HexViewer : UserControl
                 builder.Append("\r\n");
             }
 
-            if (flag)
+            if (javaArray)
             {
                 prefix = GetEditedBytes()[i] > 127 ? "(byte)0x" : "0x";
             }
@@ -220,24 +220,24 @@ public partial class HexViewer : UserControl
         }
         // If fewer changes are recorded than the steps asked for, nothing is undone at all; there
         // is no partial undo.
-        if (this.bookmarks == null || this.bookmarks.Count == 0 || this.bookmarks.Count < steps)
+        if (this.changes == null || this.changes.Count == 0 || this.changes.Count < steps)
         {
             return;
         }
 
-        int mm = this.CurrentPosition;
-        // Pops the newest changes onto the redo list. mm ends at the byte of the oldest change
+        int offset = this.CurrentPosition;
+        // Pops the newest changes onto the redo list. offset ends at the byte of the oldest change
         // undone, which is where the cursor is reported.
         for (int i = 0; i < steps; i++)
         {
-            int last = this.bookmarks.Count - 1;
-            this.entries.Add(this.bookmarks[this.bookmarks.Count - 1]);
-            mm = this.bookmarks[last].Index;
-            this.bookmarks.RemoveAt(last);
+            int last = this.changes.Count - 1;
+            this.undoneChanges.Add(this.changes[this.changes.Count - 1]);
+            offset = this.changes[last].Index;
+            this.changes.RemoveAt(last);
         }
         this.OnRequestCompleted(new ChangeEventArgs
         {
-            Offset = mm
+            Offset = offset
         });
     }
 
@@ -246,7 +246,7 @@ public partial class HexViewer : UserControl
     {
         get
         {
-            return (this.bookmarks?.Count > 0);
+            return (this.changes?.Count > 0);
         }
     }
 
@@ -262,21 +262,21 @@ public partial class HexViewer : UserControl
             return;
         }
         // As with undo, the redo is all or nothing.
-        if (this.entries == null || this.entries.Count < steps || this.entries.Count == 0)
+        if (this.undoneChanges == null || this.undoneChanges.Count < steps || this.undoneChanges.Count == 0)
         {
             return;
         }
 
-        int mm = this.CurrentPosition;
+        int offset = this.CurrentPosition;
         for (int i = 0; i < steps; i++)
         {
-            mm = this.entries[this.entries.Count - 1].Index;
-            this.bookmarks.Add(this.entries[this.entries.Count - 1]);
-            this.entries.RemoveAt(this.entries.Count - 1);
+            offset = this.undoneChanges[this.undoneChanges.Count - 1].Index;
+            this.changes.Add(this.undoneChanges[this.undoneChanges.Count - 1]);
+            this.undoneChanges.RemoveAt(this.undoneChanges.Count - 1);
         }
         this.OnLayoutSuspended(new ChangeEventArgs()
         {
-            Offset = mm
+            Offset = offset
         });
     }
 
@@ -285,7 +285,7 @@ public partial class HexViewer : UserControl
     {
         get
         {
-            return (this.entries?.Count > 0);
+            return (this.undoneChanges?.Count > 0);
         }
     }
 
@@ -305,24 +305,24 @@ public partial class HexViewer : UserControl
         {
             return;
         }
-        this.bookmarks.Add(new HighlightRange()
+        this.changes.Add(new HighlightRange()
         {
             Index = index,
-            Flags = value,
+            Value = value,
             Timestamp = DateTime.Now
         });
         // A new edit drops the redo history.
-        this.entries.Clear();
+        this.undoneChanges.Clear();
         // Keeps the saved marker at or below the number of recorded changes.
-        if (this.GetSelectedIndex() > this.bookmarks.Count)
+        if (this.GetSavedChangeCount() > this.changes.Count)
         {
-            this.SetSelectedIndex(this.bookmarks.Count);
+            this.SetSavedChangeCount(this.changes.Count);
         }
         this.OnFilterApplied(new ChangeEventArgs()
         {
             Offset = index,
-            Ww = value,
-            GHQ = this.bookmarks[this.bookmarks.Count - 1].Flags
+            Value = value,
+            RecordedValue = this.changes[this.changes.Count - 1].Value
         });
     }
 
@@ -334,22 +334,22 @@ public partial class HexViewer : UserControl
         }
         this.OnScrolled(EventArgs.Empty);
         // Marks every recorded change as saved, so IsModified turns false until the next edit.
-        this.SetSelectedIndex(this.bookmarks.Count);
+        this.SetSavedChangeCount(this.changes.Count);
         this.Refresh();
     }
 
     [Browsable(false)]
-    public int GetSelectedIndex()
+    public int GetSavedChangeCount()
     {
-        return this.lineCount;
+        return this.savedChangeCount;
     }
 
     [Browsable(false)]
-    public void SetSelectedIndex(int index)
+    public void SetSavedChangeCount(int index)
     {
-        if (this.lineCount != index)
+        if (this.savedChangeCount != index)
         {
-            this.lineCount = index;
+            this.savedChangeCount = index;
             this.OnTimerTicked(EventArgs.Empty);
         }
     }
@@ -365,37 +365,37 @@ public partial class HexViewer : UserControl
             }
             // The data counts as modified when the change count differs from the saved marker, or
             // when the edited bytes differ from the current ones.
-            return (this.bookmarks.Count != this.GetSelectedIndex()) || !Data.CompareArray<byte, byte>(this.GetCurrentBytes(), this.GetEditedBytes());
+            return (this.changes.Count != this.GetSavedChangeCount()) || !Data.CompareArray<byte, byte>(this.GetCurrentBytes(), this.GetEditedBytes());
         }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private ByteInfo GetEntryAt(int _pos)
+    private ByteInfo GetEntryAt(int position)
     {
         // Searches newest first, so the latest write to a byte wins. Changes below the saved
         // marker are not searched, so those bytes come from data.
-        for (int i = this.bookmarks.Count - 1; i >= 0; i--)
+        for (int i = this.changes.Count - 1; i >= 0; i--)
         {
-            if (this.GetSelectedIndex() > i)
+            if (this.GetSavedChangeCount() > i)
             {
                 break;
             }
-            if (this.bookmarks[i].Index == _pos)
+            if (this.changes[i].Index == position)
             {
-                ByteInfo lv = default(ByteInfo);
-                lv.Offset = _pos;
-                lv.Value = this.bookmarks[i].Flags;
-                lv.IsModified = true;
-                return lv;
+                ByteInfo info = default(ByteInfo);
+                info.Offset = position;
+                info.Value = this.changes[i].Value;
+                info.IsModified = true;
+                return info;
             }
         }
         // With no unsaved change for the byte, its value is read from the saved bytes.
-        if (this.data.Length != 0 && this.data.Length >= _pos)
+        if (this.data.Length != 0 && this.data.Length >= position)
         {
-            ByteInfo lv = default(ByteInfo);
-            lv.Offset = _pos;
-            lv.Value = this.GetCurrentBytes()[_pos];
-            return lv;
+            ByteInfo info = default(ByteInfo);
+            info.Offset = position;
+            info.Value = this.GetCurrentBytes()[position];
+            return info;
         }
         else
         {

@@ -39,17 +39,17 @@ public partial class HexViewer : UserControl
         int nibble = Data.HexStringToNumber<int>(digit.ToString());
         // The first digit waits in the selection; the second one completes the byte at the same
         // position and moves on.
-        if (selection.Un.HasValue && selection.WxQ == CurrentPosition)
+        if (selection.PendingNibble.HasValue && selection.Index == CurrentPosition)
         {
-            byte value = (byte)(selection.Un.Value << 4 | nibble);
-            OrQ();
+            byte value = (byte)(selection.PendingNibble.Value << 4 | nibble);
+            ClearPendingNibble();
             RecordChange(CurrentPosition, value);
             MoveCursorBy(1);
         }
         else
         {
-            selection.Un = nibble;
-            selection.WxQ = CurrentPosition;
+            selection.PendingNibble = nibble;
+            selection.Index = CurrentPosition;
         }
         RefreshViews();
     }
@@ -93,9 +93,9 @@ public partial class HexViewer : UserControl
     /// <summary>
     /// Drops a half-typed digit.
     /// </summary>
-    private void OrQ()
+    private void ClearPendingNibble()
     {
-        selection.Un = null;
+        selection.PendingNibble = null;
     }
 
     private void SelectNextPanel()

@@ -9,9 +9,9 @@ public partial class HexViewer : UserControl
 	{
 		public int Index;
 
-		public byte Flags;
+		public byte Value;
 
-		public FJ Source;
+		public HighlightSource Source;
 
 		public DateTime Timestamp;
 	}

@@ -29,9 +29,9 @@ public partial class HexViewer : UserControl {
 					{
 						size.Width += Math.Max(headerPictureBox.Size.Width, addressPanel.Size.Width);
 					}
-					if (buffer.RuQ.Visible)
+					if (scrollBars.Vertical.Visible)
 					{
-						size.Width += buffer.RuQ.Size.Width;
+						size.Width += scrollBars.Vertical.Size.Width;
 					}
 				}
 				return size;

@@ -13,13 +13,13 @@ public partial class HexViewer:UserControl {
    #region PictureBox pbHex
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private void HandleMouseDownAscii(object b, EventArgs e) {
+   private void HandleMouseDownAscii(object sender, EventArgs e) {
       MouseEventArgs m =(MouseEventArgs)e;
 
       // When ProcessMouseButton returns false, the click only focuses the sender and marks the hex
       // panel with the focus color.
       if (!ProcessMouseButton(m)) {
-         ((Control)b).Focus();
+         ((Control)sender).Focus();
          hexPanel.BackColor =focusColor;
       }
       else if (m.Button ==MouseButtons.Left) {
@@ -32,13 +32,13 @@ public partial class HexViewer:UserControl {
    }
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private void HandleMouseDownHex(object b, EventArgs e) {
+   private void HandleMouseDownHex(object sender, EventArgs e) {
       MouseEventArgs m =(MouseEventArgs)e;
 
       // Unlike the ASCII handler, the hex handler sets the active panel and forwards left clicks
       // in the false branch.
       if (!ProcessMouseButton(m)) {
-         ((Control)b).Focus();
+         ((Control)sender).Focus();
          ActivePanel =PanelKind.PanelHex;
 
          if (m.Button ==MouseButtons.Left)
@@ -46,18 +46,18 @@ public partial class HexViewer:UserControl {
       }
    }
 
-   private void HandleKeyNavigation(object b, EventArgs e) {
+   private void HandleKeyNavigation(object sender, EventArgs e) {
       OnScrollChanged(e);
    }
 
-   private void HandleLayoutRefresh(object b, EventArgs e) {
+   private void HandleLayoutRefresh(object sender, EventArgs e) {
       UpdateScrollBars();
    }
    #endregion PictureBox pbHex
 
    #region Symmetric PictureBoxes: pbAscii, pbInfo
 
-   private void HandleFocusChanged(object b, EventArgs e) {
+   private void HandleFocusChanged(object sender, EventArgs e) {
       // Comparing to default covers the hex panel as the zero value of PanelKind.
       if (ActivePanel ==default(PanelKind) && !hexBox.Focused)
          hexBox.Focus();
@@ -67,7 +67,7 @@ public partial class HexViewer:UserControl {
       RefreshViews();
    }
 
-   private void RefreshAfterReadOnlyChange(object b, EventArgs e) {
+   private void RefreshAfterReadOnlyChange(object sender, EventArgs e) {
       // Colors and layout are rebuilt only while focused; the views are refreshed either way.
       if (isFocused) {
          UpdateColors();
@@ -76,8 +76,8 @@ public partial class HexViewer:UserControl {
       RefreshViews();
    }
 
-   private void HandleHexBoxEnter(object b, EventArgs e) => UpdateCursor((PictureBox)b);
-   private void HandleAsciiBoxEnter (object b, EventArgs e) => UpdateCursor((PictureBox)b);
+   private void HandleHexBoxEnter(object sender, EventArgs e) => UpdateCursor((PictureBox)sender);
+   private void HandleAsciiBoxEnter (object sender, EventArgs e) => UpdateCursor((PictureBox)sender);
 
    #endregion Symmetric PictureBoxes: pbAscii, pbInfo
    #endregion Event handlers
@@ -87,40 +87,40 @@ public partial class HexViewer:UserControl {
    /// <summary>
    /// An I-beam is shown only when there is data to select.
    /// </summary>
-   private void UpdateCursor(PictureBox b)
-      => b.Cursor =data.Length > 0
+   private void UpdateCursor(PictureBox box)
+      => box.Cursor =data.Length > 0
          ?Cursors.IBeam
          :Cursors.Default;
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private void HandleMouseUpHex(object b, MouseEventArgs e) {
+   private void HandleMouseUpHex(object sender, MouseEventArgs e) {
       // Only left and right buttons select a byte; others are ignored.
       if (e.Button != MouseButtons.Left && e.Button != MouseButtons.Right)
          return;
 
-      SelectByteFromMouse(b, e);
+      SelectByteFromMouse(sender, e);
       OnHexMouseUp(e);
       // The active panel is set after OnHexMouseUp, so handlers of that call still see the
       // previous panel.
       ActivePanel =PanelKind.PanelHex;
    }
 
-   private void HandleMouseMove(object b, MouseEventArgs e) {
+   private void HandleMouseMove(object sender, MouseEventArgs e) {
    }
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private void HandleMouseUpAscii(object b, MouseEventArgs e) {
+   private void HandleMouseUpAscii(object sender, MouseEventArgs e) {
       if (e.Button != MouseButtons.Left && e.Button != MouseButtons.Right)
          return;
 
-      SelectByteFromMouse(b, e);
+      SelectByteFromMouse(sender, e);
       OnAsciiMouseUp(e);
       // The active panel is set after OnAsciiMouseUp, so handlers still see the previous panel.
       ActivePanel =PanelKind.PanelAscii;
    }
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private void SelectByteFromMouse(object b, MouseEventArgs e) {
+   private void SelectByteFromMouse(object sender, MouseEventArgs e) {
       // Takes focus before the button check, so even a button-less event still moves focus to the
       // control.
       this.Focus();
@@ -130,43 +130,40 @@ public partial class HexViewer:UserControl {
 
       // Maps the click to a column and row by proportion of the box size, e.g. X=150 in a 400-wide
       // box with 16 bytes per row gives column 6.
-      int m =e.X *BytesPerRow /((PictureBox)b).Width;
-      int fb =e.Y *TotalRows /((PictureBox)b).Height;
+      int column =e.X *BytesPerRow /((PictureBox)sender).Width;
+      int row =e.Y *TotalRows /((PictureBox)sender).Height;
 
       // Clamps to the last byte so a click past the end selects it; with empty data the upper
       // bound is 0, never negative.
-      int ab =Math.Min(Math.Max(0, data.Length -1), fb *BytesPerRow +m);
-      bool aw =CurrentPosition !=ab;
-      bool al =data ==null || data.Length ==0;
+      int index =Math.Min(Math.Max(0, data.Length -1), row *BytesPerRow +column);
+      bool moved =CurrentPosition !=index;
+      bool empty =data ==null || data.Length ==0;
       // The position only moves when the sender is not a PictureBox, or is one at least a row of
       // the hex area high.
-      bool an =b.GetType() != typeof (PictureBox) || ((PictureBox)b).Height >=HexAreaSize.Height;
+      bool tallEnough =sender.GetType() != typeof (PictureBox) || ((PictureBox)sender).Height >=HexAreaSize.Height;
 
       // Moves only on a real change with data present, so repeated clicks on the same byte raise
       // no position change.
-      if (aw && !al && an)
-         CurrentPosition =ab;
+      if (moved && !empty && tallEnough)
+         CurrentPosition =index;
    }
 
    [MethodImpl(MethodImplOptions.NoInlining)]
-   private string GetKeyCharacter(Keys b) {
+   private string GetKeyCharacter(Keys key) {
       // GetKeyboardState fills one byte per virtual key, so the buffer needs all 256 entries.
-      byte[]                     e   =new byte[256];
+      byte[] keyState =new byte[256];
       // Returns an empty string when the keyboard state cannot be read.
-      if (!NativeKeyboard.GetKeyboardState(e))
+      if (!NativeKeyboard.GetKeyboardState(keyState))
          return "";
 
-      uint               m;
-      uint               h;
-      StringBuilder      sb;
-      m=(uint)b;
+      uint virtualKey =(uint)key;
       // ToUnicode needs the scan code as well as the virtual key, so it is looked up first.
-      h=NativeKeyboard.MapVirtualKey(m, NativeKeyboard.MapType.MAPVK_VK_TO_VSC);
-      sb=new StringBuilder();
+      uint scanCode =NativeKeyboard.MapVirtualKey(virtualKey, NativeKeyboard.MapType.MAPVK_VK_TO_VSC);
+      StringBuilder text =new StringBuilder();
       // Translates using the current thread's layout and modifier state; up to 8 chars can be
       // written.
-      NativeKeyboard.ToUnicode(m, h, e, sb, /*size*/8, /*flags*/0u, NativeKeyboard.GetKeyboardLayout(0u));
-      return sb.ToString();
+      NativeKeyboard.ToUnicode(virtualKey, scanCode, keyState, text, /*size*/8, /*flags*/0u, NativeKeyboard.GetKeyboardLayout(0u));
+      return text.ToString();
    }
 
    #endregion Instance methods
@@ -195,9 +192,7 @@ public partial class HexViewer:UserControl {
    public char NonAsciiPlaceholder {
       get => nonAsciiPlaceholder;
       set {
-         bool b =nonAsciiPlaceholder ==value;
-
-         if (!b) {
+         if (nonAsciiPlaceholder !=value) {
             nonAsciiPlaceholder =value;
             OnCursorMoved(EventArgs.Empty);
 
@@ -249,35 +244,35 @@ public partial class HexViewer:UserControl {
    [Description("Occurs when the ReadOnly property is changed")]
    public event EventHandler ReadOnlyChanged {
       add {
-         EventHandler b =readOnlyChanged;
+         EventHandler current =readOnlyChanged;
 
          // Lock-free subscribe: combine against a snapshot and retry if another thread swapped the
          // field meanwhile.
          for (;;) {
-            EventHandler          A;
-            EventHandler          f;
-            A=b;
-            f=(EventHandler)Delegate.Combine(A, value);
-            b =Interlocked.CompareExchange(ref readOnlyChanged, f, A);
+            EventHandler          previous;
+            EventHandler          combined;
+            previous=current;
+            combined=(EventHandler)Delegate.Combine(previous, value);
+            current =Interlocked.CompareExchange(ref readOnlyChanged, combined, previous);
 
             // CompareExchange returns the value it found; equal to the snapshot means our combined
             // delegate was stored.
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
       remove {
-         EventHandler A;
-         EventHandler       b =readOnlyChanged;
+         EventHandler previous;
+         EventHandler       current =readOnlyChanged;
 
          for (;;) {
-            EventHandler          f;
+            EventHandler          combined;
             // Removing a handler that was never added leaves the list unchanged, so the loop still
             // ends after one pass.
-            f=(EventHandler)Delegate.Remove(A=b, value);
-            b =Interlocked.CompareExchange(ref readOnlyChanged, f, A);
+            combined=(EventHandler)Delegate.Remove(previous=current, value);
+            current =Interlocked.CompareExchange(ref readOnlyChanged, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
@@ -289,29 +284,29 @@ public partial class HexViewer:UserControl {
    [Description("Occurs when the Font property is changed")]
    public event EventHandler FontChanged {
       add {
-         EventHandler          A;
-         EventHandler          f;
-         EventHandler       b =caretMovedHandler;
+         EventHandler          previous;
+         EventHandler          combined;
+         EventHandler       current =caretMovedHandler;
 
          for (;;) {
-            A=b;
-            f=(EventHandler)Delegate.Combine(A, value);
-            b =Interlocked.CompareExchange(ref caretMovedHandler, f, A);
+            previous=current;
+            combined=(EventHandler)Delegate.Combine(previous, value);
+            current =Interlocked.CompareExchange(ref caretMovedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
       remove {
-         EventHandler A;
-         EventHandler       b =caretMovedHandler;
+         EventHandler previous;
+         EventHandler       current =caretMovedHandler;
 
          for (;;) {
-            EventHandler          f;
-            f=(EventHandler)Delegate.Remove(A=b, value);
-            b =Interlocked.CompareExchange(ref caretMovedHandler, f, A);
+            EventHandler          combined;
+            combined=(EventHandler)Delegate.Remove(previous=current, value);
+            current =Interlocked.CompareExchange(ref caretMovedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
@@ -323,29 +318,29 @@ public partial class HexViewer:UserControl {
    [Description("Occurs when the FontColor property is changed")]
    public event EventHandler FontColorChanged {
       add {
-         EventHandler          A;
-         EventHandler          f;
-         EventHandler       b =dataChangedHandler;
+         EventHandler          previous;
+         EventHandler          combined;
+         EventHandler       current =dataChangedHandler;
 
          for (;;) {
-            A=b;
-            f=(EventHandler)Delegate.Combine(A, value);
-            b =Interlocked.CompareExchange(ref dataChangedHandler, f, A);
+            previous=current;
+            combined=(EventHandler)Delegate.Combine(previous, value);
+            current =Interlocked.CompareExchange(ref dataChangedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
       remove {
-         EventHandler A;
-         EventHandler       b =dataChangedHandler;
+         EventHandler previous;
+         EventHandler       current =dataChangedHandler;
 
          for (;;) {
-            EventHandler          f;
-            f=(EventHandler)Delegate.Remove(A=b, value);
-            b =Interlocked.CompareExchange(ref dataChangedHandler, f, A);
+            EventHandler          combined;
+            combined=(EventHandler)Delegate.Remove(previous=current, value);
+            current =Interlocked.CompareExchange(ref dataChangedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
@@ -357,29 +352,29 @@ public partial class HexViewer:UserControl {
    [Description("Occurs when the FontColorModified property is changed")]
    public event EventHandler FontColorModifiedChanged {
       add {
-         EventHandler          A;
-         EventHandler          f;
-         EventHandler       b =bytesPerLineChangedHandler;
+         EventHandler          previous;
+         EventHandler          combined;
+         EventHandler       current =bytesPerLineChangedHandler;
 
          for (;;) {
-            A=b;
-            f=(EventHandler)Delegate.Combine(A, value);
-            b =Interlocked.CompareExchange(ref bytesPerLineChangedHandler, f, A);
+            previous=current;
+            combined=(EventHandler)Delegate.Combine(previous, value);
+            current =Interlocked.CompareExchange(ref bytesPerLineChangedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
       remove {
-         EventHandler A;
-         EventHandler       b =bytesPerLineChangedHandler;
+         EventHandler previous;
+         EventHandler       current =bytesPerLineChangedHandler;
 
          for (;;) {
-            EventHandler          f;
-            f=(EventHandler)Delegate.Remove(A=b, value);
-            b =Interlocked.CompareExchange(ref bytesPerLineChangedHandler, f, A);
+            EventHandler          combined;
+            combined=(EventHandler)Delegate.Remove(previous=current, value);
+            current =Interlocked.CompareExchange(ref bytesPerLineChangedHandler, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
@@ -388,29 +383,29 @@ public partial class HexViewer:UserControl {
    [Description("Occurs when the FontColorRedoable property is changed")]
    public event EventHandler FontColorRedoableChanged {
       add {
-         EventHandler          A;
-         EventHandler          f;
-         EventHandler       b =fontColorRedoableChanged;
+         EventHandler          previous;
+         EventHandler          combined;
+         EventHandler       current =fontColorRedoableChanged;
 
          for (;;) {
-            A=b;
-            f=(EventHandler)Delegate.Combine(A, value);
-            b =Interlocked.CompareExchange(ref fontColorRedoableChanged, f, A);
+            previous=current;
+            combined=(EventHandler)Delegate.Combine(previous, value);
+            current =Interlocked.CompareExchange(ref fontColorRedoableChanged, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }
       remove {
-         EventHandler A;
-         EventHandler       b =fontColorRedoableChanged;
+         EventHandler previous;
+         EventHandler       current =fontColorRedoableChanged;
 
          for (;;) {
-            EventHandler          f;
-            f=(EventHandler)Delegate.Remove(A=b, value);
-            b =Interlocked.CompareExchange(ref fontColorRedoableChanged, f, A);
+            EventHandler          combined;
+            combined=(EventHandler)Delegate.Remove(previous=current, value);
+            current =Interlocked.CompareExchange(ref fontColorRedoableChanged, combined, previous);
 
-            if (b ==A)
+            if (current ==previous)
                break;
          }
       }

@@ -328,8 +328,8 @@ public partial class HexViewer: UserControl
 
             // The position and panel being left are saved before the change, and any forward
             // history is dropped. So after a new move, GoForward has nothing to restore.
-            undoStack.Push(new NavEntry() { Position = currentPosition, Panel = activePanel });
-            redoStack.Clear();
+            backStack.Push(new NavEntry() { Position = currentPosition, Panel = activePanel });
+            forwardStack.Clear();
 
             currentPosition = value;
             OnRefreshed(EventArgs.Empty);
@@ -357,17 +357,15 @@ public partial class HexViewer: UserControl
     /// <returns>Returns <see langword="true"/> if a previous position was restored</returns>
     public bool GoBack()
     {
-        NavEntry entry = default;
-
         if (!CanGoBack)
             return false;
 
-        entry = undoStack.Pop();
+        NavEntry entry = backStack.Pop();
         bool positionChanged = entry.Position != CurrentPosition;
 
         // The position being left goes onto the forward stack even when it equals the restored
         // one. Back and forward then stay paired one to one.
-        redoStack.Push(new NavEntry() { Position = CurrentPosition, Panel = ActivePanel });
+        forwardStack.Push(new NavEntry() { Position = CurrentPosition, Panel = ActivePanel });
 
         if (positionChanged)
         {
@@ -402,7 +400,7 @@ public partial class HexViewer: UserControl
         {
             // Back navigation is offered only while NavigationButtons is on and GetEditedBytes
             // returns something. A stack that is not yet created counts as empty.
-            return NavigationButtons && GetEditedBytes().Length > 0 && (undoStack?.Count ?? 0) > 0;
+            return NavigationButtons && GetEditedBytes().Length > 0 && (backStack?.Count ?? 0) > 0;
         }
     }
 
@@ -413,18 +411,14 @@ public partial class HexViewer: UserControl
     /// <returns>Returns <see langword="true"/> if a position was restored.</returns>
     public bool GoForward()
     {
-        NavEntry entry = default;
-
-        bool w = false;
-
         if (!CanGoForward)
-            return w;
+            return false;
         
-        entry = redoStack.Pop();
+        NavEntry entry = forwardStack.Pop();
 
         // This mirrors GoBack: the current state is pushed to the back stack before the forward
         // entry is applied.
-        undoStack.Push(new NavEntry() { Position = CurrentPosition, Panel = ActivePanel });
+        backStack.Push(new NavEntry() { Position = CurrentPosition, Panel = ActivePanel });
 
         if (entry.Position != CurrentPosition)
         {
@@ -455,7 +449,7 @@ public partial class HexViewer: UserControl
         get
         {
             // This has the same conditions as CanGoBack, checked against the forward stack.
-            return NavigationButtons && GetEditedBytes().Length > 0 && (redoStack?.Count ?? 0) > 0;
+            return NavigationButtons && GetEditedBytes().Length > 0 && (forwardStack?.Count ?? 0) > 0;
         }
     }
 

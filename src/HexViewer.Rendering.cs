@@ -122,9 +122,9 @@ public partial class HexViewer : UserControl
                     }
                 }
 
-                // Un holds a half-typed value. While it has a value, the cursor cell shows that
+                // PendingNibble holds a half-typed value. While it has a value, the cursor cell shows that
                 // digit instead of the stored byte.
-                bool pendingEdit = selection.Un.HasValue;
+                bool pendingEdit = selection.PendingNibble.HasValue;
                 for (int row = 0; row < rows; row++)
                 {
                     for (int column = 0; column < columns; column++)
@@ -183,8 +183,8 @@ public partial class HexViewer : UserControl
 
                             if (mode == DisplayMode.Hex && isCursor && isFocused && pendingEdit)
                             {
-                                text = selection.Un.HasValue
-                                    ? selection.Un.Value.ToString(TypeCase == LetterCase.Upper ? "X" : "x", CultureInfo.InvariantCulture)
+                                text = selection.PendingNibble.HasValue
+                                    ? selection.PendingNibble.Value.ToString(TypeCase == LetterCase.Upper ? "X" : "x", CultureInfo.InvariantCulture)
                                     : null;
                             }
                             else if (mode == DisplayMode.Hex)
@@ -217,7 +217,7 @@ public partial class HexViewer : UserControl
                         }
                         else
                         {
-                            int? pending = selection.Un;
+                            int? pending = selection.PendingNibble;
                             // The typed digit is compared with the high nibble of the current
                             // byte. A mismatch uses the modified colour to show the pending
                             // change.
@@ -231,14 +231,14 @@ public partial class HexViewer : UserControl
 
                         // The system caret is created and moved only for the selected cell, and
                         // only while focused.
-                        if (isFocused && selection.WxQ == index)
+                        if (isFocused && selection.Index == index)
                         {
-                            NativeKeyboard.nI(hexBox.Handle, IntPtr.Zero, 0, font.Height);
+                            NativeKeyboard.CreateCaret(hexBox.Handle, IntPtr.Zero, 0, font.Height);
                             // During a half-typed edit the caret moves to mid-cell, where the
                             // second digit goes.
                             int caretX = pendingEdit ? x + cellWidth / 2 : x + padding / 2;
-                            NativeKeyboard.vC(caretX, y + 1);
-                            NativeKeyboard.Lm(hexBox.Handle);
+                            NativeKeyboard.SetCaretPos(caretX, y + 1);
+                            NativeKeyboard.ShowCaret(hexBox.Handle);
                         }
                     }
                 }

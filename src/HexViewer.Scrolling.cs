@@ -70,55 +70,55 @@ public partial class HexViewer : UserControl
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void CreateScrollBars()
     {
-        if (this.buffer.RuQ == null)
+        if (this.scrollBars.Vertical == null)
         {
-            this.buffer.RuQ = new VScrollBar
+            this.scrollBars.Vertical = new VScrollBar
             {
                 Name = "scrollbarVertical"
             };
             // Attached only when the bar is created, so repeated calls do not subscribe it twice.
-            this.buffer.RuQ.ValueChanged += new EventHandler(this.OnVerticalScroll);
+            this.scrollBars.Vertical.ValueChanged += new EventHandler(this.OnVerticalScroll);
         }
-        if (this.buffer.FxQ == null)
+        if (this.scrollBars.Horizontal == null)
         {
-            this.buffer.FxQ = new HScrollBar
+            this.scrollBars.Horizontal = new HScrollBar
             {
                 Name = "scrollbarHorizontal"
             };
             // The horizontal handler is attached only when the bar is created, so repeated calls
             // do not subscribe it twice.
-            this.buffer.FxQ.ValueChanged += new EventHandler(this.OnHorizontalScroll);
+            this.scrollBars.Horizontal.ValueChanged += new EventHandler(this.OnHorizontalScroll);
         }
-        base.Controls.Add(this.buffer.RuQ);
-        base.Controls.Add(this.buffer.FxQ);
+        base.Controls.Add(this.scrollBars.Vertical);
+        base.Controls.Add(this.scrollBars.Horizontal);
     }
     private void UpdateScrollBars()
     {
         this.CreateScrollBars();
-        this.buffer.RuQ.Minimum = 0;
-        this.buffer.RuQ.Maximum = this.TotalRows;
+        this.scrollBars.Vertical.Minimum = 0;
+        this.scrollBars.Vertical.Maximum = this.TotalRows;
         // LargeChange spans the rows that do not fit, so the thumb size tracks how much of the
         // data is hidden; a scroll bar's reachable maximum is Maximum - LargeChange + 1.
-        this.buffer.RuQ.LargeChange = this.TotalRows - this.VisibleRowCount + 1;
-        this.buffer.RuQ.SmallChange = 1;
+        this.scrollBars.Vertical.LargeChange = this.TotalRows - this.VisibleRowCount + 1;
+        this.scrollBars.Vertical.SmallChange = 1;
         // Largest Value reachable by the user; a Value kept from a longer buffer is pulled back to
         // it so the content is not left past its end.
-        int maxValue = this.buffer.RuQ.Maximum - this.buffer.RuQ.LargeChange + 1;
-        if (this.buffer.RuQ.Value > maxValue)
+        int maxValue = this.scrollBars.Vertical.Maximum - this.scrollBars.Vertical.LargeChange + 1;
+        if (this.scrollBars.Vertical.Value > maxValue)
         {
-            this.buffer.RuQ.Value = maxValue;
+            this.scrollBars.Vertical.Value = maxValue;
         }
-        if (this.buffer.RuQ.Minimum < 0)
+        if (this.scrollBars.Vertical.Minimum < 0)
         {
-            this.buffer.RuQ.Value = 0;
+            this.scrollBars.Vertical.Value = 0;
         }
         this.hasBorder = true;
-        this.buffer.RuQ.Visible = this.HasScrollableContent;
-        this.buffer.RuQ.Top = (this.ShowTopHeaders ? Math.Max(this.asciiCaret.Height, this.footerBox.Height) : this.baseSize.Height);
-        this.buffer.RuQ.Left = this.Width - this.buffer.RuQ.Width;
-        this.buffer.RuQ.Height = this.Height - this.buffer.RuQ.Top;
-        this.buffer.RuQ.Invalidate();
-        this.buffer.FxQ.Visible = this.IsAsciiScrollVisible;
+        this.scrollBars.Vertical.Visible = this.HasScrollableContent;
+        this.scrollBars.Vertical.Top = (this.ShowTopHeaders ? Math.Max(this.asciiCaret.Height, this.footerBox.Height) : this.baseSize.Height);
+        this.scrollBars.Vertical.Left = this.Width - this.scrollBars.Vertical.Width;
+        this.scrollBars.Vertical.Height = this.Height - this.scrollBars.Vertical.Top;
+        this.scrollBars.Vertical.Invalidate();
+        this.scrollBars.Horizontal.Visible = this.IsAsciiScrollVisible;
         this.hasBorder = false;
     }
     private bool HasScrollableContent => this.data.Length != 0 && this.VisibleRowCount > 0;
@@ -127,72 +127,72 @@ public partial class HexViewer : UserControl
     /// A MouseWheelScrollLines of -1 means one wheel notch should scroll a full page, so the page
     /// size is used instead.
     /// </summary>
-    private int WheelStepLines => (SystemInformation.MouseWheelScrollLines == -1) ? this.buffer.RuQ.LargeChange : SystemInformation.MouseWheelScrollLines;
-    private void OnVerticalScroll(object b, EventArgs e)
+    private int WheelStepLines => (SystemInformation.MouseWheelScrollLines == -1) ? this.scrollBars.Vertical.LargeChange : SystemInformation.MouseWheelScrollLines;
+    private void OnVerticalScroll(object sender, EventArgs e)
     {
-        this.ScrollToRow(((ScrollBar)b).Value);
+        this.ScrollToRow(((ScrollBar)sender).Value);
     }
-    private void OnHorizontalScroll(object b, EventArgs e)
+    private void OnHorizontalScroll(object sender, EventArgs e)
     {
     }
-    private void OnMouseWheel(object b, MouseEventArgs e)
+    private void OnMouseWheel(object sender, MouseEventArgs e)
     {
         // Upward scrolling only applies when not already at the top; the downward branch is
         // clamped to the same reachable maximum the scroll bar uses.
-        bool flag = this.buffer.RuQ.Value > 0;
-        bool flag2 = e.Delta < 0;
-        int num = this.buffer.RuQ.Maximum - this.buffer.RuQ.LargeChange + 1;
-        if (this.buffer.RuQ.Visible)
+        bool canScrollUp = this.scrollBars.Vertical.Value > 0;
+        bool scrollsDown = e.Delta < 0;
+        int maxValue = this.scrollBars.Vertical.Maximum - this.scrollBars.Vertical.LargeChange + 1;
+        if (this.scrollBars.Vertical.Visible)
         {
             if (e.Delta > 0)
             {
-                if (flag)
+                if (canScrollUp)
                 {
                     // Steps larger than the current offset stop at row 0 so Value never goes below
                     // Minimum.
-                    if (this.buffer.RuQ.Value < this.WheelStepLines)
+                    if (this.scrollBars.Vertical.Value < this.WheelStepLines)
                     {
-                        this.buffer.RuQ.Value = 0;
+                        this.scrollBars.Vertical.Value = 0;
                     }
                     else
                     {
-                        this.buffer.RuQ.Value -= this.WheelStepLines;
+                        this.scrollBars.Vertical.Value -= this.WheelStepLines;
                     }
                 }
             }
-            else if (flag2)
+            else if (scrollsDown)
             {
-                if (this.buffer.RuQ.Value + this.WheelStepLines > num)
+                if (this.scrollBars.Vertical.Value + this.WheelStepLines > maxValue)
                 {
-                    this.buffer.RuQ.Value = num;
+                    this.scrollBars.Vertical.Value = maxValue;
                 }
                 else
                 {
-                    this.buffer.RuQ.Value += this.WheelStepLines;
+                    this.scrollBars.Vertical.Value += this.WheelStepLines;
                 }
             }
         }
     }
-    private void ScrollToRow(int b)
+    private void ScrollToRow(int row)
     {
         // Rows that would scroll beyond the last possible first row are ignored instead of
         // clamped.
-        if (b < 0 || b + this.MaxFirstRow > this.TotalRows || this.MaxFirstRow > this.TotalRows)
+        if (row < 0 || row + this.MaxFirstRow > this.TotalRows || this.MaxFirstRow > this.TotalRows)
         {
             return;
         }
         this.SuspendLayout();
         // Rows are stacked at an even-rounded row height plus VerticalPadding; for example
         // with height 15 rounded up to 16 and padding 4, row 3 puts the boxes at top -60.
-        int top = 0 - b * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding);
+        int top = 0 - row * (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding);
         // The header, hex and text boxes move together so their rows stay aligned.
         this.headerPictureBox.Top = (this.hexBox.Top = (this.asciiBox.Top = top));
         // Setting Value raises ValueChanged, which calls back into ScrollToRow; this check ends
         // that loop once the value matches. A value the scroll bar already holds still moves the
         // boxes above.
-        if (this.buffer.RuQ.Value != b)
+        if (this.scrollBars.Vertical.Value != row)
         {
-            this.buffer.RuQ.Value = b;
+            this.scrollBars.Vertical.Value = row;
         }
         this.ResumeLayout();
     }
@@ -220,7 +220,7 @@ public partial class HexViewer : UserControl
         }
     }
 
-    private int CurrentRow => this.buffer.RuQ.Value;
+    private int CurrentRow => this.scrollBars.Vertical.Value;
     private int FirstVisibleRow => this.CurrentPosition / BytesPerRow;
     private int VisibleRowCount => Math.Max(0, this.TotalRows - this.hexPanel.Height / (Data.ToEven(this.HexAreaSize.Height, Data.Direction.Up) + this.VerticalPadding));
     private int MaxFirstRow => this.TotalRows - this.VisibleRowCount;
@@ -278,7 +278,7 @@ public partial class HexViewer : UserControl
             {
                 // The previous position and panel are pushed before switching, and the redo stack
                 // is cleared because a new navigation discards forward history.
-                this.undoStack.Push(new NavEntry
+                this.backStack.Push(new NavEntry
                 {
                     Position = this.CurrentPosition,
                     Panel = this.activePanel
@@ -286,7 +286,7 @@ public partial class HexViewer : UserControl
                 this.activePanel = value;
                 this.UpdateColors();
                 this.OnColumnResized(EventArgs.Empty);
-                this.OrQ();
+                this.ClearPendingNibble();
                 // Focus follows the active panel so keyboard input goes to the matching box.
                 if (this.activePanel == PanelKind.PanelHex)
                 {
@@ -296,7 +296,7 @@ public partial class HexViewer : UserControl
                 {
                     this.asciiBox.Focus();
                 }
-                this.redoStack.Clear();
+                this.forwardStack.Clear();
                 this.LayoutControls();
             }
         }
@@ -307,13 +307,13 @@ public partial class HexViewer : UserControl
         return this.contentBytes;
     }
     [Browsable(false)]
-    public void ApplyBytes(byte[] b)
+    public void ApplyBytes(byte[] bytes)
     {
         // Content is replaced and the change event raised only when the bytes differ, so applying
         // identical bytes is silent.
-        if (this.contentBytes == null || !Data.CompareArray<byte, byte>(this.contentBytes, b))
+        if (this.contentBytes == null || !Data.CompareArray<byte, byte>(this.contentBytes, bytes))
         {
-            this.contentBytes = b;
+            this.contentBytes = bytes;
             this.OnSelectionChanged(EventArgs.Empty);
         }
     }
@@ -333,13 +333,13 @@ public partial class HexViewer : UserControl
         return this.data;
     }
 
-    public void LoadBytes(byte[] b)
+    public void LoadBytes(byte[] bytes)
     {
         // A null input is treated as an empty buffer, so data is never null after loading.
-        bool flag = b == null;
+        bool flag = bytes == null;
         if (flag)
         {
-            b = new byte[0];
+            bytes = new byte[0];
         }
         CancelArgs pi = new CancelArgs();
         // Handlers can cancel the load through the arguments, in which case nothing is changed.
@@ -348,18 +348,18 @@ public partial class HexViewer : UserControl
         {
             // ApplyBytes runs before data is assigned so its comparison sees the old content and
             // raises the change event only on a real difference.
-            this.ApplyBytes(b);
-            this.data = b;
-            this.contentBytes = b;
+            this.ApplyBytes(bytes);
+            this.data = bytes;
+            this.contentBytes = bytes;
             this.OnContentChanged(EventArgs.Empty);
-            this.SetSelectedIndex(0);
-            // Position, history, bookmarks and entries are reset since they refer to offsets in
+            this.SetSavedChangeCount(0);
+            // Position, history, changes and undone changes are reset since they refer to offsets in
             // the old buffer.
             this.currentPosition = 0;
-            this.undoStack.Clear();
-            this.redoStack.Clear();
-            this.bookmarks.Clear();
-            this.entries.Clear();
+            this.backStack.Clear();
+            this.forwardStack.Clear();
+            this.changes.Clear();
+            this.undoneChanges.Clear();
             this.OnRefreshed(EventArgs.Empty);
             this.FocusView();
         }

@@ -31,17 +31,17 @@ public partial class HexViewer : UserControl
 
         // Entries are scanned from the end, so the most recently added entry at this offset is the
         // one tested first.
-        for (int index = entries.Count - 1; index >= 0; index--)
+        for (int index = undoneChanges.Count - 1; index >= 0; index--)
         {
-            var matches = entries[index].Index == offset;
+            var matches = undoneChanges[index].Index == offset;
             if (!matches)
             {
                 continue;
             }
 
-            // An entry only counts while its Flags still equal the value stored for this offset;
+            // An entry only counts while its Value still equals the value stored for this offset;
             // otherwise the search moves on to an earlier entry.
-            if (entries[index].Flags != GetEntryAt(offset).Value)
+            if (undoneChanges[index].Value != GetEntryAt(offset).Value)
             {
                 continue;
             }

@@ -5,7 +5,7 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     private bool allowOverflow;
     private bool isFocused;
     private ByteSelection selection;
-    private int lineCount;
+    private int savedChangeCount;
     private bool layoutSuspended;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     private System.Drawing.Size panelSize;
@@ -110,7 +110,7 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     private System.Windows.Forms.PictureBox footerBox;
     private System.Windows.Forms.HScrollBar horizontalScrollBar;
     private System.Windows.Forms.PictureBox resizeBox;
-    private readonly ContentHost buffer = new ContentHost();
+    private readonly ScrollBarPair scrollBars = new ScrollBarPair();
     /// <summary>
     /// A monospaced font keeps every hex pair and text character the same width, which the column
     /// layout depends on.
@@ -138,11 +138,11 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     private LetterCase caseStyle = LetterCase.Upper;
     private int currentPosition = 0;
     /// <summary>
-    /// Undo and redo keep separate stacks of entries. Pushing onto one and popping from the other
-    /// keeps their order newest-first.
+    /// Back and forward keep separate stacks of positions. Pushing onto one and popping from the
+    /// other keeps their order newest-first.
     /// </summary>
-    private System.Collections.Generic.Stack<NavEntry> undoStack = new System.Collections.Generic.Stack<NavEntry>();
-    private System.Collections.Generic.Stack<NavEntry> redoStack = new System.Collections.Generic.Stack<NavEntry>();
+    private System.Collections.Generic.Stack<NavEntry> backStack = new System.Collections.Generic.Stack<NavEntry>();
+    private System.Collections.Generic.Stack<NavEntry> forwardStack = new System.Collections.Generic.Stack<NavEntry>();
     /// <summary>
     /// Arrow, Home, End and page keys map to caret navigation steps.
     /// </summary>
@@ -155,8 +155,8 @@ public partial class HexViewer : System.Windows.Forms.UserControl {
     /// <summary>
     /// The list capacities are only starting sizes; the lists grow as needed.
     /// </summary>
-    private readonly System.Collections.Generic.List<HighlightRange> bookmarks = new System.Collections.Generic.List<HighlightRange>(16);
-    private readonly System.Collections.Generic.List<HighlightRange> entries = new System.Collections.Generic.List<HighlightRange>(4);
+    private readonly System.Collections.Generic.List<HighlightRange> changes = new System.Collections.Generic.List<HighlightRange>(16);
+    private readonly System.Collections.Generic.List<HighlightRange> undoneChanges = new System.Collections.Generic.List<HighlightRange>(4);
     /// <summary>
     /// Default row height before the font is measured.
     /// </summary>

@@ -68,11 +68,11 @@ public partial class MainForm : BaseForm
     /// </summary>
     private void SaveTo(string path)
     {
-        if (WriteBytes(path, configStore.GetEditedBytes()))
+        if (WriteBytes(path, hexView.GetEditedBytes()))
         {
             AppState.CurrentFile = path;
             UpdateTitle();
-            configStore.RaiseDataChanged();
+            hexView.RaiseDataChanged();
         }
     }
 
@@ -81,31 +81,31 @@ public partial class MainForm : BaseForm
         try
         {
             File.WriteAllBytes(path, bytes);
-            qb("Saved " + path, false);
+            Log("Saved " + path, false);
             return true;
         }
         catch (Exception ex)
         {
-            qb(ex.Message, true);
-            CC(ex.Message);
+            Log(ex.Message, true);
+            ShowError(ex.Message);
             return false;
         }
     }
 
     private void OnVerifyClick(object sender, EventArgs e)
     {
-        byte[] bytes = configStore.GetEditedBytes();
+        byte[] bytes = hexView.GetEditedBytes();
         bool valid = Spd.ValidateSpd(bytes);
-        qb(string.Format("{0} SPD: {1}, CRC {2}", valid ? "Valid" : "Invalid", Spd.GetRamType(bytes), new Spd(bytes).CrcStatus ? "OK" : "bad"), !valid);
+        Log(string.Format("{0} SPD: {1}, CRC {2}", valid ? "Valid" : "Invalid", Spd.GetRamType(bytes), new Spd(bytes).CrcStatus ? "OK" : "bad"), !valid);
     }
 
     private void OnPropertiesClick(object sender, EventArgs e)
     {
-        byte[] bytes = configStore.GetEditedBytes();
+        byte[] bytes = hexView.GetEditedBytes();
         Dialogs.Show(DefaultTitle, string.Format("File: {0}\nSize: {1} bytes\nRAM type: {2}\nCRC: {3}", Path.GetFileName(AppState.CurrentFile), bytes.Length, Spd.GetRamType(bytes), new Spd(bytes).CrcStatus ? "OK" : "bad"), MessageButtons.OK, MessageIcon.Information);
     }
 
-    private string CopyText => configStore.FormatBytes(AppState.Settings.hexViewCopyFormat, AppState.Settings.hexViewCopyFormatting);
+    private string CopyText => hexView.FormatBytes(AppState.Settings.hexViewCopyFormat, AppState.Settings.hexViewCopyFormatting);
 
     private void OnSelectAllClick(object sender, EventArgs e)
     {
@@ -116,12 +116,12 @@ public partial class MainForm : BaseForm
     {
         try
         {
-            configStore.UpdateData(ParseHexBytes(Clipboard.GetText()));
+            hexView.UpdateData(ParseHexBytes(Clipboard.GetText()));
         }
         catch (Exception ex)
         {
-            qb("Import failed: " + ex.Message, true);
-            CC(ex.Message);
+            Log("Import failed: " + ex.Message, true);
+            ShowError(ex.Message);
         }
     }
 
@@ -143,7 +143,7 @@ public partial class MainForm : BaseForm
     {
         if (saveFileDialog.ShowDialog() == DialogResult.OK)
         {
-            WriteBytes(saveFileDialog.FileName, configStore.GetEditedBytes());
+            WriteBytes(saveFileDialog.FileName, hexView.GetEditedBytes());
         }
     }
 
@@ -154,22 +154,22 @@ public partial class MainForm : BaseForm
             return;
         }
         byte[] bytes = File.ReadAllBytes(openFileDialog.FileName);
-        if (bytes.Length != configStore.GetSourceBytes().Length)
+        if (bytes.Length != hexView.GetSourceBytes().Length)
         {
-            qb(string.Format("{0} holds {1} bytes, not {2}.", openFileDialog.FileName, bytes.Length, configStore.GetSourceBytes().Length), true);
+            Log(string.Format("{0} holds {1} bytes, not {2}.", openFileDialog.FileName, bytes.Length, hexView.GetSourceBytes().Length), true);
             return;
         }
-        configStore.UpdateData(bytes);
+        hexView.UpdateData(bytes);
     }
 
     private void OnFormatClick(object sender, EventArgs e)
     {
-        configStore.UpdateData(new byte[configStore.GetSourceBytes().Length]);
+        hexView.UpdateData(new byte[hexView.GetSourceBytes().Length]);
     }
 
     private void OnEraseClick(object sender, EventArgs e)
     {
-        configStore.UpdateData(Enumerable.Repeat((byte)0xFF, configStore.GetSourceBytes().Length).ToArray());
+        hexView.UpdateData(Enumerable.Repeat((byte)0xFF, hexView.GetSourceBytes().Length).ToArray());
     }
 
     private void OnEraseMenuOpening(object sender, EventArgs e)
@@ -179,12 +179,12 @@ public partial class MainForm : BaseForm
 
     private void OnHistoryClick(object sender, EventArgs e)
     {
-        configStore.Undo();
+        hexView.Undo();
     }
 
     private void OnHexViewerDataBound(object sender, EventArgs e)
     {
-        RefreshView();
+        GoToOffset();
     }
 
     /// <summary>
@@ -192,8 +192,8 @@ public partial class MainForm : BaseForm
     /// </summary>
     private void OnHexViewerThemeChanged(object sender, EventArgs e)
     {
-        byte[] bytes = configStore.GetEditedBytes();
-        int position = configStore.CurrentPosition;
+        byte[] bytes = hexView.GetEditedBytes();
+        int position = hexView.CurrentPosition;
         timeStatusLabel.Text = position >= 0 && position < bytes.Length ? string.Format("0x{0:X4}: 0x{1:X2}", position, bytes[position]) : "";
         ShowEditedBytes(bytes);
     }
@@ -212,12 +212,12 @@ public partial class MainForm : BaseForm
 
     private void OnRestoreClick(object sender, EventArgs e)
     {
-        RefreshView2();
+        ShowLoadedData();
     }
 
     private void OnRefreshClick(object sender, EventArgs e)
     {
-        RefreshView2();
+        ShowLoadedData();
     }
 
     private void OnSettingsClick(object sender, EventArgs e)
@@ -227,12 +227,12 @@ public partial class MainForm : BaseForm
             settingsForm.ShowDialog(this);
         }
         ApplyHexViewSettings();
-        configStore.Refresh();
+        hexView.Refresh();
     }
 
     private void RefreshDevice(object sender, EventArgs e)
     {
-        deviceList.Items.Clear();
+        logList.Items.Clear();
     }
 
     private void OnStatusDoubleClick(object sender, EventArgs e)
@@ -242,7 +242,7 @@ public partial class MainForm : BaseForm
 
     private void OnListContextMenuOpening(object sender, CancelEventArgs e)
     {
-        e.Cancel = deviceList.SelectedItems.Count == 0;
+        e.Cancel = logList.SelectedItems.Count == 0;
     }
 
     private static string LineText(ListViewItem line)
@@ -252,25 +252,25 @@ public partial class MainForm : BaseForm
 
     private void OnCopyItemClick(object sender, EventArgs e)
     {
-        Clipboard.SetText(LineText(deviceList.SelectedItems[0]));
+        Clipboard.SetText(LineText(logList.SelectedItems[0]));
     }
 
     private void OnVerifyMenuClick(object sender, EventArgs e)
     {
-        Clipboard.SetText(string.Join(Environment.NewLine, deviceList.Items.Cast<ListViewItem>().Select(LineText)));
+        Clipboard.SetText(string.Join(Environment.NewLine, logList.Items.Cast<ListViewItem>().Select(LineText)));
     }
 
     private void OnDeviceListDoubleClick(object sender, EventArgs e)
     {
-        if (deviceList.SelectedItems.Count > 0)
+        if (logList.SelectedItems.Count > 0)
         {
-            Dialogs.Show(DefaultTitle, LineText(deviceList.SelectedItems[0]), MessageButtons.OK, MessageIcon.Information);
+            Dialogs.Show(DefaultTitle, LineText(logList.SelectedItems[0]), MessageButtons.OK, MessageIcon.Information);
         }
     }
 
     private void FocusList(object sender, EventArgs e)
     {
-        deviceList.Focus();
+        logList.Focus();
     }
 
     /// <summary>
@@ -282,7 +282,7 @@ public partial class MainForm : BaseForm
         if (AppState.Settings.logAutosizeColumns && !autosizing)
         {
             autosizing = true;
-            deviceList.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
+            logList.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
             autosizing = false;
         }
     }

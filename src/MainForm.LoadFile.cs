@@ -16,20 +16,20 @@ public partial class MainForm : BaseForm
         bool valid = false;
         string header = string.Empty;
 
-        if (!SP())
+        if (!CanStartOperation())
         {
             return;
         }
 
         if (!File.Exists(filePath) || filePath.Length == 0)
         {
-            BaseForm.jxQ = true;
+            BaseForm.FileDialogOpen = true;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = Module.KjQ<string>(-1125254033);
             openFileDialog.FilterIndex = 0;
             openFileDialog.RestoreDirectory = true;
             DialogResult result = openFileDialog.ShowDialog();
-            BaseForm.jxQ = false;
+            BaseForm.FileDialogOpen = false;
             if (result != DialogResult.OK || string.IsNullOrEmpty(openFileDialog.FileName))
             {
                 return;
@@ -44,7 +44,7 @@ public partial class MainForm : BaseForm
             try
             {
                 string text = File.ReadAllText(filePath);
-                AppState.Rw = null;
+                AppState.RawFilePath = null;
                 bool hasEntries = text.Contains(Module.KjQ<string>(-1125254049)) ||
                                   text.Contains(Module.KjQ<string>(-1125256308)) ||
                                   text.Contains(Module.gjQ<string>(-1192634709));
@@ -60,8 +60,8 @@ public partial class MainForm : BaseForm
             }
             catch
             {
-                qb(Module.KjQ<string>(-1125254057) + Path.GetFileName(filePath), true);
-                Dialogs.YD(Module.gjQ<string>(-1105032000) + Path.GetFileName(filePath), Module.KjQ<string>(-1125254103), MessageButtons.OK, (MessageIcon)Module.gjQ<int>(-765542269));
+                Log(Module.KjQ<string>(-1125254057) + Path.GetFileName(filePath), true);
+                Dialogs.ShowMessage(Module.gjQ<string>(-1105032000) + Path.GetFileName(filePath), Module.KjQ<string>(-1125254103), MessageButtons.OK, (MessageIcon)Module.gjQ<int>(-765542269));
                 return;
             }
         }
@@ -79,8 +79,8 @@ public partial class MainForm : BaseForm
                 }
                 catch (Exception ex)
                 {
-                    qb(ex.Message, true);
-                    CC(ex.Message);
+                    Log(ex.Message, true);
+                    ShowError(ex.Message);
                     return;
                 }
 
@@ -95,7 +95,7 @@ public partial class MainForm : BaseForm
                     {
                         // Drops the five header bytes; the payload is decoded in place in this
                         // array, so an unknown variant returns before anything is shown.
-                        data = Data.TrimArray<byte>(fileBytes, fileBytes.Length - 5, (Data.TrimPosition)0);
+                        data = Data.TrimArray<byte>(fileBytes, fileBytes.Length - 5, Data.TrimPosition.Start);
                         decoded = true;
                         byte version = Data.StringToNum<byte>(header.Replace(Module.KjQ<string>(-1125254109), ""));
                         // The header text after its prefix is parsed as a version number and
@@ -116,7 +116,7 @@ public partial class MainForm : BaseForm
                         {
                             // The header's suffix picks which key table row is used, via the bool
                             // converted to 0 or 1.
-                            string key = Data.BytesToHexString(SpdKeyTable.Rz[(int)Data.BoolToNum<byte>(header.EndsWith(Module.KjQ<string>(-1125257981), StringComparison.InvariantCulture))]);
+                            string key = Data.BytesToHexString(SpdKeyTable.KeyRows[Data.BoolToNum<byte>(header.EndsWith(Module.KjQ<string>(-1125257981), StringComparison.InvariantCulture))]);
                             // Byte 0 is left unchanged here; the key position lags the data index
                             // by one, so data[1] uses key[0].
                             for (int i = 1; i < data.Length; i++)
@@ -126,21 +126,21 @@ public partial class MainForm : BaseForm
                         }
                         else if (variant == 3)
                         {
-                            ushort seed = SpdKeyTable.uw[0];
+                            ushort seed = SpdKeyTable.SeedAndStep[0];
                             for (int i = 0; i < data.Length; i++)
                             {
                                 // The mask is taken before the seed advances, and the seed
                                 // advances by the still-encoded byte, so the steps must stay in
                                 // this order.
                                 byte mask = (byte)(seed >> 8);
-                                seed += (ushort)(data[i] + SpdKeyTable.uw[1]);
+                                seed += (ushort)(data[i] + SpdKeyTable.SeedAndStep[1]);
                                 data[i] ^= mask;
                             }
                         }
                         else
                         {
                             string message = Module.gjQ<string>(-696219358) + header + Module.KjQ<string>(-1125255530);
-                            CC(message);
+                            ShowError(message);
                             return;
                         }
                     }
@@ -151,7 +151,7 @@ public partial class MainForm : BaseForm
                 valid = decoded && Spd.ValidateSpd(data);
                 if (valid)
                 {
-                    AppState.Rw = null;
+                    AppState.RawFilePath = null;
                     readRaw = false;
                 }
             }
@@ -174,17 +174,17 @@ public partial class MainForm : BaseForm
                         data = File.ReadAllBytes(filePath);
                     }
                     // The path is kept only for a raw file whose data validates.
-                    AppState.Rw = filePath;
+                    AppState.RawFilePath = filePath;
                     valid = Spd.ValidateSpd(data);
                     if (!valid)
                     {
-                        AppState.Rw = null;
+                        AppState.RawFilePath = null;
                     }
                 }
                 catch (Exception ex)
                 {
-                    qb(ex.Message, true);
-                    CC(ex.Message);
+                    Log(ex.Message, true);
+                    ShowError(ex.Message);
                     return;
                 }
             }
@@ -197,8 +197,8 @@ public partial class MainForm : BaseForm
         if (tooLarge)
         {
             string message = Module.KjQ<string>(-1125254095) + filePath + Module.KjQ<string>(-1125254092);
-            qb(message, true);
-            Dialogs.YD(message, Module.gjQ<string>(150606829), MessageButtons.OK, (MessageIcon)Module.gjQ<int>(-765542269));
+            Log(message, true);
+            Dialogs.ShowMessage(message, Module.gjQ<string>(150606829), MessageButtons.OK, (MessageIcon)Module.gjQ<int>(-765542269));
             return;
         }
 
@@ -211,7 +211,7 @@ public partial class MainForm : BaseForm
         if (!valid)
         {
             // An empty path marks invalid data, so the status line below falls back to filePath.
-            AppState.Rw = string.Empty;
+            AppState.RawFilePath = string.Empty;
         }
 
         if (AppState.CurrentFile != filePath)
@@ -219,21 +219,21 @@ public partial class MainForm : BaseForm
             lastFilePath = AppState.CurrentFile;
             AppState.CurrentFile = filePath;
         }
-        AppState.cP = data;
+        AppState.LoadedData = data;
 
-        if (AppState.kw != null)
+        if (AppState.LoadedSpd != null)
         {
             // Refreshes the checksum flag after the new data is assigned.
-            CrcValid = AppState.kw.CrcStatus;
+            CrcValid = AppState.LoadedSpd.CrcStatus;
         }
 
-        if (AppState.Rw != null && File.Exists(AppState.Rw))
+        if (AppState.RawFilePath != null && File.Exists(AppState.RawFilePath))
         {
-            qb(string.Format(Module.gjQ<string>(530218568), AppState.Rw, Spd.GetRamType(configStore.GetEditedBytes())), false);
+            Log(string.Format(Module.gjQ<string>(530218568), AppState.RawFilePath, Spd.GetRamType(hexView.GetEditedBytes())), false);
         }
         else
         {
-            qb(string.Format(Module.gjQ<string>(296611344), filePath, Spd.GetRamType(configStore.GetEditedBytes())), false);
+            Log(string.Format(Module.gjQ<string>(296611344), filePath, Spd.GetRamType(hexView.GetEditedBytes())), false);
         }
 
         progressBar.Value = progressBar.Maximum;
@@ -244,15 +244,14 @@ public partial class MainForm : BaseForm
     /// </summary>
     private void ApplyHexViewSettings()
     {
-        configStore.BackColor = AppState.Settings.hexViewBgColor;
-        configStore.Font = AppState.Settings.hexViewFont;
-        configStore.ForeColor = AppState.Settings.hexViewFontColor;
-        // True selects base 1 and false base 0 of NumberBase.
-        configStore.OffsetFormat = (NumberBase)(AppState.Settings.hexVewOffsetDecimal ? 1 : 0);
-        configStore.NonAsciiPlaceholder = AppState.Settings.textViewNonAsciiPlaceholder;
-        configStore.GroupSize = AppState.Settings.hexViewGroupBytes;
-        configStore.ShowContentGrid = AppState.Settings.hexViewShowGrid;
-        configStore.HighlightSimilarBytes = AppState.Settings.hexViewHighlightSimilarBytes;
-        configStore.ShowOffsetPanel = AppState.Settings.hexViewShowOffset;
+        hexView.BackColor = AppState.Settings.hexViewBgColor;
+        hexView.Font = AppState.Settings.hexViewFont;
+        hexView.ForeColor = AppState.Settings.hexViewFontColor;
+        hexView.OffsetFormat = AppState.Settings.hexVewOffsetDecimal ? NumberBase.Decimal : NumberBase.Hexadecimal;
+        hexView.NonAsciiPlaceholder = AppState.Settings.textViewNonAsciiPlaceholder;
+        hexView.GroupSize = AppState.Settings.hexViewGroupBytes;
+        hexView.ShowContentGrid = AppState.Settings.hexViewShowGrid;
+        hexView.HighlightSimilarBytes = AppState.Settings.hexViewHighlightSimilarBytes;
+        hexView.ShowOffsetPanel = AppState.Settings.hexViewShowOffset;
     }
 }

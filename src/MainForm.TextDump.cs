@@ -7,65 +7,47 @@ using SpdReaderWriterCore;
 
 public partial class MainForm : BaseForm
 {
-    [MethodImpl(MethodImplOptions.NoInlining)] private string NormalizeText(string b)
+    [MethodImpl(MethodImplOptions.NoInlining)] private string NormalizeText(string text)
     {
         // When both brackets are present, the text is cut to the last '['-separated segment
         // containing ']'; the prepended '[' makes that work even if the text starts without one.
-        bool flag = b.Contains("[") && b.Contains("]");
-        while (flag)
+        if (text.Contains("[") && text.Contains("]"))
         {
-            b = "[" + b;
-            string[] strArray = b.Split(new string[1] { "[" }, StringSplitOptions.None);
-            int index = 0;
-            while (index < strArray.Length)
+            foreach (string segment in ("[" + text).Split(new[] { "[" }, StringSplitOptions.None))
             {
-                string str2 = strArray[index];
-                if (str2.Contains("]"))
-                    b = str2;
-                ++index;
+                if (segment.Contains("]"))
+                    text = segment;
             }
-            return b;
         }
-        return b;
+        return text;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)] private byte[] ParseHexBytes(string b)
+    [MethodImpl(MethodImplOptions.NoInlining)] private byte[] ParseHexBytes(string text)
     {
-        byte[] numArray;
-        b = NormalizeText(b);
-        char[] chArray1 = new char[2] { ' ', '\x0' };
-        b = b.TrimEnd(chArray1);
-        char[] chArray2 = new char[2] { '-', ' ' };
-        string[] strArray = b.Split(chArray2);
-        Queue<byte> mm = new Queue<byte>();
+        text = NormalizeText(text);
+        text = text.TrimEnd(' ', '\x0');
+        string[] tokens = text.Split('-', ' ');
+        Queue<byte> bytes = new Queue<byte>();
         try
         {
             int index = 0;
-            while (index < strArray.Length)
+            while (index < tokens.Length)
             {
-                strArray[index] = strArray[index].TrimEnd(new char[2]
-        {
-          ' ',
-          '\x0'
-        });
+                tokens[index] = tokens[index].TrimEnd(' ', '\x0');
                 // Each token keeps only what follows its first '.', with "MZ" removed, so a token
                 // with no '.' becomes empty and adds no bytes.
-                strArray[index] = strArray[index].Remove(0, Math.Min(strArray[index].Length, strArray[index].Split('.')[0].Length + 1)).Replace("MZ", "").Trim();
-                if (strArray[index].Length > 0)
+                tokens[index] = tokens[index].Remove(0, Math.Min(tokens[index].Length, tokens[index].Split('.')[0].Length + 1)).Replace("MZ", "").Trim();
+                if (tokens[index].Length > 0)
                 {
                     // Only an 8-character token has its "0x" dropped, e.g. "0x1A2B3C" gives bytes
                     // 1A 2B 3C; a shorter "0x" token fails to parse and raises FormatException.
-                    if (strArray[index].Contains("0x") && strArray[index].Length == 8)
-                        strArray[index] = strArray[index].Replace("0x", "");
-                    int num = 0;
+                    if (tokens[index].Contains("0x") && tokens[index].Length == 8)
+                        tokens[index] = tokens[index].Replace("0x", "");
                     // Pairs are read two characters at a time, so an odd trailing character is
                     // ignored: "ABC" gives one byte, 0xAB.
-                    bool flag = num < strArray[index].Length / 2;
-                    while (flag)
+                    for (int pair = 0; pair < tokens[index].Length / 2; pair++)
                     {
-                        mm.Enqueue(Convert.ToByte(strArray[index].Substring(num * 2, 2), 16));
-                        ++num;
-                        flag = num < strArray[index].Length / 2;
+                        bytes.Enqueue(Convert.ToByte(tokens[index].Substring(pair * 2, 2), 16));
                     }
                 }
                 ++index;
@@ -75,25 +57,22 @@ public partial class MainForm : BaseForm
         {
             throw new FormatException("Pattern mask conversion error.");
         }
-        numArray = mm.ToArray();
-        return numArray;
+        return bytes.ToArray();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)] private byte[] DecodeEntries(string b)
+    [MethodImpl(MethodImplOptions.NoInlining)] private byte[] DecodeEntries(string text)
     {
-        Queue<string> mm = new Queue<string>();
+        Queue<string> segments = new Queue<string>();
         // '}' becomes '-' so the text after a brace splits like the other byte tokens; a segment
         // containing '#' starts a new entry.
-        string[] strArray1 = b.Split('-', '{');
         int count = 0;
-        foreach (string s in strArray1)
+        foreach (string s in text.Split('-', '{'))
         {
             if (s.Trim().Length > 0)
             {
                 if (s.Contains("#"))
                     ++count;
-                string str = s.Trim().Replace('}', '-');
-                mm.Enqueue(str);
+                segments.Enqueue(s.Trim().Replace('}', '-'));
             }
         }
         if (count == 0)
@@ -102,16 +81,12 @@ public partial class MainForm : BaseForm
         // The user is asked only when there is more than one entry; a negative answer cancels and
         // returns null.
         if (count > 1)
-            selected = WriteFile("Select entry", "Entry", Data.ConsecutiveArray<byte>(1, (byte)count, 1));
+            selected = AskForValue("Select entry", "Entry", Data.ConsecutiveArray<byte>(1, (byte)count, 1));
         if (selected < 0)
             return null;
         StringBuilder stringBuilder = new StringBuilder();
-        char[] chArray = new char[1]
-    {
-      '-'
-    };
         int index = 0;
-        foreach (string s in mm)
+        foreach (string s in segments)
         {
             if (s.Contains("#"))
                 ++index;
@@ -121,26 +96,25 @@ public partial class MainForm : BaseForm
                 continue;
             if (index > selected)
                 break;
-            string[] strArray2 = s.Split(chArray);
-            if (strArray2.Length >= 2)
+            if (s.Split('-').Length >= 2)
                 stringBuilder.Append(s + "-");
         }
         return this.ParseHexBytes(stringBuilder.ToString());
     }
 
-    public void RefreshView2()
+    public void ShowLoadedData()
     {
-      // Nothing is loaded while AppState.cP is null.
-      if (AppState.cP == null)
+      // Nothing is loaded while AppState.LoadedData is null.
+      if (AppState.LoadedData == null)
         return;
-      this.configStore.LoadBytes(AppState.cP);
-      if (this.SP())
-        this.configStore.Refresh();
+      this.hexView.LoadBytes(AppState.LoadedData);
+      if (this.CanStartOperation())
+        this.hexView.Refresh();
     }
 
-    private void OnDataChanged(object b, EventArgs e)
+    private void OnDataChanged(object sender, EventArgs e)
     {
-      Global.Debug(b.ToString());
+      Global.Debug(sender.ToString());
       this.LoadFile("");
     }
 }

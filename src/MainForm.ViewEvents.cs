@@ -3,21 +3,21 @@ using System.Windows.Forms;
 
 public partial class MainForm : BaseForm
 {
-	private void RefreshView()
+	private void GoToOffset()
 	{
 		if (mainTabs.SelectedTab != editTab) {
 			return;
 		}
 		// A missing or empty buffer has no valid offset to jump to, so the dialog is never shown.
-		if (configStore.GetSourceBytes() == null || configStore.GetSourceBytes().Length == 0) {
+		if (hexView.GetSourceBytes() == null || hexView.GetSourceBytes().Length == 0) {
 			return;
 		}
 		// Upper bound is the last valid offset (length - 1); the final flag asks for hex input
 		// unless the decimal-offset setting is on.
-		int num = SettingsDialog.PromptValue(configStore.GetSourceBytes().Length - 1, Module.KjQ<string>(-1125254799), Module.KjQ<string>(-1125254840), configStore.CurrentPosition, !AppState.Settings.hexVewOffsetDecimal);
+		int offset = SettingsDialog.PromptValue(hexView.GetSourceBytes().Length - 1, Module.KjQ<string>(-1125254799), Module.KjQ<string>(-1125254840), hexView.CurrentPosition, !AppState.Settings.hexVewOffsetDecimal);
 		if (SettingsDialog.Result == DialogOutcome.Ok) {
-			configStore.TrySetPosition(num);
-			configStore.EnsureRowVisible();
+			hexView.TrySetPosition(offset);
+			hexView.EnsureRowVisible();
 		}
 	}
 
@@ -36,7 +36,7 @@ public partial class MainForm : BaseForm
 
 	private void OnHexViewUpdate(object sender, EventArgs e)
 	{
-		configStore.Redo();
+		hexView.Redo();
 	}
 
 	private void OnTabChanged2(object sender, EventArgs e)
@@ -53,23 +53,23 @@ public partial class MainForm : BaseForm
 	{
 		// Moving the position and reloading edited bytes happen only when the offset actually
 		// changes; refresh and scroll run on every call.
-		bool flag = configStore.CurrentPosition != offset;
+		bool flag = hexView.CurrentPosition != offset;
 		if (flag) {
-			configStore.TrySetPosition(offset);
-			ShowEditedBytes(configStore.GetEditedBytes());
+			hexView.TrySetPosition(offset);
+			ShowEditedBytes(hexView.GetEditedBytes());
 		}
-		configStore.Refresh();
-		configStore.EnsureRowVisible();
+		hexView.Refresh();
+		hexView.EnsureRowVisible();
 	}
 
 	private void RefreshSelection(object sender, EventArgs e)
 	{
-		SelectOffset(configStore.CurrentPosition);
+		SelectOffset(hexView.CurrentPosition);
 	}
 
 	private void OnViewRefresh(object sender, EventArgs e)
 	{
-		SelectOffset(configStore.CurrentPosition);
+		SelectOffset(hexView.CurrentPosition);
 	}
 
 	private void OnMenuItemClicked(object sender, EventArgs e)
@@ -79,12 +79,12 @@ public partial class MainForm : BaseForm
 
 	private void OnCopyClicked(object sender, EventArgs e)
 	{
-		configStore.GoBack();
+		hexView.GoBack();
 	}
 
 	private void OnPasteClicked(object sender, EventArgs e)
 	{
-		configStore.GoForward();
+		hexView.GoForward();
 	}
 
 	private void OnCloseFile(object sender, EventArgs e)
@@ -95,7 +95,7 @@ public partial class MainForm : BaseForm
 		// The current file is cleared before the title update so the title no longer shows it.
 		AppState.CurrentFile = null;
 		UpdateTitle();
-		configStore.LoadBytes(null);
+		hexView.LoadBytes(null);
 	}
 
 	private void OnEmptyClick(object sender, EventArgs e)
@@ -105,17 +105,15 @@ public partial class MainForm : BaseForm
 	private void OnMouseClickRefresh(object sender, EventArgs e)
 	{
 		if ((int)((MouseEventArgs)e).Button == Module.KjQ<int>(2095967553)) {
-			RefreshView();
+			GoToOffset();
 		}
 	}
 
 	protected override void WndProc(ref Message m)
 	{
-		int msg;
-		msg = m.Msg;
 		// The window is brought to the front only for this message, when signalled activation is
 		// enabled and WParam is non-zero; the message is always passed on to the base handler.
-		if (msg == Module.gjQ<int>(288124794) && BaseForm.ActivateOnSignal && m.WParam != IntPtr.Zero) {
+		if (m.Msg == Module.gjQ<int>(288124794) && BaseForm.ActivateOnSignal && m.WParam != IntPtr.Zero) {
 			WindowNativeMethods.ActivateWindow(m.HWnd, true);
 		}
 		base.WndProc(ref m);

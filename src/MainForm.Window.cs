@@ -13,12 +13,12 @@ public partial class MainForm : BaseForm
 
     private bool autosizing;
 
-    private bool IsLoaded => configStore.GetSourceBytes().Length > 0;
+    private bool IsLoaded => hexView.GetSourceBytes().Length > 0;
 
     /// <summary>
     /// Whether the window can start a new operation.
     /// </summary>
-    private bool SP()
+    private bool CanStartOperation()
     {
         return isInitialized && !isBusy && !isClosing;
     }
@@ -26,28 +26,28 @@ public partial class MainForm : BaseForm
     /// <summary>
     /// Shows the text in the status bar and adds it to the log.
     /// </summary>
-    private void qb(string text, bool error)
+    private void Log(string text, bool error)
     {
         statusLabel.Text = text;
         statusLabel.ForeColor = error ? Color.Red : SystemColors.ControlText;
-        string number = AppState.Settings.logCounter ? (deviceList.Items.Count + 1).ToString() : "";
-        ListViewItem line = deviceList.Items.Add(new ListViewItem(new[] { number, DateTime.Now.ToLongTimeString(), text }));
+        string number = AppState.Settings.logCounter ? (logList.Items.Count + 1).ToString() : "";
+        ListViewItem line = logList.Items.Add(new ListViewItem(new[] { number, DateTime.Now.ToLongTimeString(), text }));
         if (AppState.Settings.logAutoscroll)
         {
             line.EnsureVisible();
         }
-        OnColumnWidthChanged(deviceList, null);
+        OnColumnWidthChanged(logList, null);
     }
 
-    private void CC(string text)
+    private void ShowError(string text)
     {
-        Dialogs.YD(text, DefaultTitle, MessageButtons.OK, MessageIcon.Error);
+        Dialogs.ShowMessage(text, DefaultTitle, MessageButtons.OK, MessageIcon.Error);
     }
 
     /// <summary>
     /// Asks for one of the values; -1 when the dialog is cancelled.
     /// </summary>
-    private int WriteFile(string prompt, string caption, byte[] values)
+    private int AskForValue(string prompt, string caption, byte[] values)
     {
         byte value = OptionPickerDialog.PickValue(prompt, caption, values, values[0]);
         return OptionPickerDialog.Result == DialogOutcome.Ok ? value : -1;
@@ -60,7 +60,7 @@ public partial class MainForm : BaseForm
 
     private bool CanCloseFile()
     {
-        return !configStore.IsModified || Dialogs.YD("Drop the changes?", DefaultTitle, MessageButtons.YesNo, MessageIcon.Question) == DialogOutcome.Yes;
+        return !hexView.IsModified || Dialogs.ShowMessage("Drop the changes?", DefaultTitle, MessageButtons.YesNo, MessageIcon.Question) == DialogOutcome.Yes;
     }
 
     private void HandleFormClosing(object sender, FormClosingEventArgs e)
@@ -89,14 +89,14 @@ public partial class MainForm : BaseForm
             }
             else
             {
-                qb("File not found: " + CommandLineArgs[0], true);
+                Log("File not found: " + CommandLineArgs[0], true);
             }
         }
     }
 
     private void OnStateDataChanged(object sender, EventArgs e)
     {
-        RefreshView2();
+        ShowLoadedData();
     }
 
     /// <summary>
@@ -105,8 +105,8 @@ public partial class MainForm : BaseForm
     private void OnApplicationIdle(object sender, EventArgs e)
     {
         actionButton.Enabled = saveToolButton.Enabled = eraseToolButton.Enabled = verifyToolButton.Enabled = zoomInToolButton.Enabled = closeItem.Enabled = IsLoaded;
-        openItem.Enabled = SP();
-        helpMenu.Enabled = configStore.CanUndo;
+        openItem.Enabled = CanStartOperation();
+        helpMenu.Enabled = hexView.CanUndo;
         stopToolButton.Enabled = isBusy;
     }
 
@@ -120,10 +120,10 @@ public partial class MainForm : BaseForm
     private void OnMenuDropDownOpening(object sender, EventArgs e)
     {
         deviceMenu.Enabled = importMenuItem.Enabled = cutItem.Enabled = IsLoaded;
-        pasteItem.Enabled = configStore.CanRedo;
-        replaceItem.Enabled = configStore.CanGoBack;
-        gotoItem.Enabled = configStore.CanGoForward;
-        clearLogItem.Enabled = deviceList.Items.Count > 0;
+        pasteItem.Enabled = hexView.CanRedo;
+        replaceItem.Enabled = hexView.CanGoBack;
+        gotoItem.Enabled = hexView.CanGoForward;
+        clearLogItem.Enabled = logList.Items.Count > 0;
     }
 
     private void OnMenuDropDownClosed(object sender, EventArgs e)
@@ -170,7 +170,7 @@ public partial class MainForm : BaseForm
         }
         catch (Exception ex)
         {
-            qb(ex.Message, true);
+            Log(ex.Message, true);
         }
     }
 
@@ -202,7 +202,7 @@ public partial class MainForm : BaseForm
 
     private void OnZoomInClick(object sender, EventArgs e)
     {
-        configStore.Font = new Font(configStore.Font.FontFamily, configStore.Font.Size + 1, configStore.Font.Style);
+        hexView.Font = new Font(hexView.Font.FontFamily, hexView.Font.Size + 1, hexView.Font.Style);
     }
 
     private void OnZoomInItemClick(object sender, EventArgs e)
@@ -212,21 +212,21 @@ public partial class MainForm : BaseForm
 
     private void OnResetZoomClick(object sender, EventArgs e)
     {
-        configStore.Font = AppState.Settings.hexViewFont;
+        hexView.Font = AppState.Settings.hexViewFont;
     }
 
     private void OnThemeClick(object sender, EventArgs e)
     {
-        Color foreColor = configStore.ForeColor;
-        configStore.ForeColor = configStore.BackColor;
-        configStore.BackColor = foreColor;
+        Color foreColor = hexView.ForeColor;
+        hexView.ForeColor = hexView.BackColor;
+        hexView.BackColor = foreColor;
     }
 
     private void OnFormKeyDown(object sender, KeyEventArgs e)
     {
-        if (mainTabs.SelectedTab == editTab && !configStore.ContainsFocus)
+        if (mainTabs.SelectedTab == editTab && !hexView.ContainsFocus)
         {
-            configStore.Focus();
+            hexView.Focus();
         }
     }
 
@@ -255,7 +255,7 @@ public partial class MainForm : BaseForm
         }
         catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
         {
-            qb(ex.Message, true);
+            Log(ex.Message, true);
         }
     }
 
@@ -268,7 +268,7 @@ public partial class MainForm : BaseForm
 
     private void AskConfirmation(object sender, EventArgs e)
     {
-        if (Dialogs.YD("Stop the running operation?", DefaultTitle, MessageButtons.YesNo, MessageIcon.Question) == DialogOutcome.Yes)
+        if (Dialogs.ShowMessage("Stop the running operation?", DefaultTitle, MessageButtons.YesNo, MessageIcon.Question) == DialogOutcome.Yes)
         {
             OnStopClick(sender, e);
         }
@@ -290,7 +290,7 @@ public partial class MainForm : BaseForm
 
     private void UpdateDdr4MenuText(object sender, EventArgs e)
     {
-        ddr4MenuItem.Enabled = Spd.GetRamType(configStore.GetEditedBytes()) == RamType.DDR4;
+        ddr4MenuItem.Enabled = Spd.GetRamType(hexView.GetEditedBytes()) == RamType.DDR4;
     }
 
     private void MarkReady(object sender, EventArgs e)
@@ -315,6 +315,6 @@ public partial class MainForm : BaseForm
 
     private void OnConnectClick(object sender, EventArgs e)
     {
-        qb("Device access is not available.", true);
+        Log("Device access is not available.", true);
     }
 }

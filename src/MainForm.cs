@@ -210,7 +210,7 @@ public partial class MainForm : BaseForm {
 
     private ToolStripMenuItem propertiesItem;
 
-    private ListView deviceList;
+    private ListView logList;
 
     private ColumnHeader nameColumn;
 
@@ -312,7 +312,7 @@ public partial class MainForm : BaseForm {
 
     private SaveFileDialog saveFileDialog;
 
-    private HexViewer configStore;
+    private HexViewer hexView;
 
     private ImageList iconList;
 

@@ -25,23 +25,14 @@ internal static class NativeKeyboard
     [DllImport("user32.dll")]
     internal static extern IntPtr GetKeyboardLayout(uint idThread);
 
-    /// <summary>
-    /// CreateCaret
-    /// </summary>
-    [DllImport("user32.dll", EntryPoint = "CreateCaret")]
-    internal static extern bool nI(IntPtr hWnd, IntPtr hBitmap, int nWidth, int nHeight);
+    [DllImport("user32.dll")]
+    internal static extern bool CreateCaret(IntPtr hWnd, IntPtr hBitmap, int nWidth, int nHeight);
 
-    /// <summary>
-    /// SetCaretPos
-    /// </summary>
-    [DllImport("user32.dll", EntryPoint = "SetCaretPos")]
-    internal static extern bool vC(int x, int y);
+    [DllImport("user32.dll")]
+    internal static extern bool SetCaretPos(int x, int y);
 
-    /// <summary>
-    /// ShowCaret
-    /// </summary>
-    [DllImport("user32.dll", EntryPoint = "ShowCaret")]
-    internal static extern bool Lm(IntPtr hWnd);
+    [DllImport("user32.dll")]
+    internal static extern bool ShowCaret(IntPtr hWnd);
 }
 
 internal static class WindowNativeMethods

@@ -62,10 +62,8 @@ public class PromptDialog : BaseForm
 		PromptDialog.defaultText = defaultValue;
 		PromptDialog.resultText = null;
 		PromptDialog.Outcome = DialogOutcome.None;
-		string aa;
 		using (PromptDialog dialog = new PromptDialog()) dialog.ShowDialog();
-		aa = PromptDialog.resultText;
-		return aa;
+		return PromptDialog.resultText;
 	}
 	
 	/// <summary>

@@ -125,26 +125,26 @@ public class ChangeEventArgs : EventArgs
 {
     public int Offset;
 
-    public byte Ww;
+    public byte Value;
 
-    public byte GHQ;
+    public byte RecordedValue;
 }
 
 /// <summary>
-/// A half-typed hex digit (Un) and the byte it is typed into (WxQ).
+/// A half-typed hex digit (PendingNibble) and the byte it is typed into (Index).
 /// </summary>
 public struct ByteSelection
 {
-    public int? Un;
+    public int? PendingNibble;
 
-    public int WxQ;
+    public int Index;
 }
 
-public class ContentHost
+public class ScrollBarPair
 {
-    public VScrollBar RuQ;
+    public VScrollBar Vertical;
 
-    public HScrollBar FxQ;
+    public HScrollBar Horizontal;
 }
 
 public class CancelArgs : EventArgs
@@ -152,12 +152,12 @@ public class CancelArgs : EventArgs
     public bool Cancel;
 }
 
-public class Nf : EventArgs
+public class CountEventArgs : EventArgs
 {
-    public uint jcQ;
+    public uint Count;
 }
 
-public struct FJ
+public struct HighlightSource
 {
 }
 

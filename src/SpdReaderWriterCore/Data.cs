@@ -26,7 +26,7 @@ namespace SpdReaderWriterCore
         /// <summary>
         /// Sample bytes for the copy format preview.
         /// </summary>
-        public static readonly byte[] stQ = { 0x00, 0x1F, 0x7F, 0x80, 0xAB, 0xFF };
+        public static readonly byte[] SampleBytes = { 0x00, 0x1F, 0x7F, 0x80, 0xAB, 0xFF };
 
         /// <summary>
         /// Numbers from start to end inclusive, in steps of step.

@@ -12,11 +12,11 @@ public class FileActionTests
 {
     private static readonly byte[] Original = Enumerable.Range(0, 48).Select(i => (byte)i).ToArray();
 
-    private static HexViewer View(MainForm form) => Ui.Get<HexViewer>(form, "configStore");
+    private static HexViewer View(MainForm form) => Ui.Get<HexViewer>(form, "hexView");
 
     private static string LastLog(MainForm form)
     {
-        ListView log = Ui.Get<ListView>(form, "deviceList");
+        ListView log = Ui.Get<ListView>(form, "logList");
         return log.Items[log.Items.Count - 1].SubItems[2].Text;
     }
 

@@ -10,7 +10,7 @@ public class HexViewTests
 {
     private static HexViewer FocusedView(MainForm form)
     {
-        HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+        HexViewer view = Ui.Get<HexViewer>(form, "hexView");
         view.Focus();
         Ui.Pump();
         return view;
@@ -140,7 +140,7 @@ public class HexViewTests
     {
         using (MainForm form = Ui.StartMain(Ui.SmallDump()))
         {
-            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            HexViewer view = Ui.Get<HexViewer>(form, "hexView");
             Ui.Answer(() => Ui.Call(form, "OnHexViewerDataBound", view, EventArgs.Empty), dialog => {
                 Ui.Find<NumericUpDown>(dialog, box => true).Value = 0x2A;
                 Ui.Click("OK")(dialog);
@@ -202,7 +202,7 @@ public class HexViewTests
         {
             form.ClientSize = new System.Drawing.Size(800, 200);
             Ui.Pump();
-            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            HexViewer view = Ui.Get<HexViewer>(form, "hexView");
             // A drag sets the bar's value first, then raises its value change.
             view.Controls.OfType<VScrollBar>().Single().Value = 1;
             Assert.True(Ui.Get<PictureBox>(view, "hexBox").Top < 0);
@@ -269,7 +269,7 @@ public class HexViewTests
             Assert.Equal(9, view.GetEditedBytes()[1]);
             view.RecordChange(1, 9);
             Assert.False(view.IsModified);
-            view.SetSelectedIndex(0);
+            view.SetSavedChangeCount(0);
             Assert.True(view.IsModified);
             Assert.Throws<IndexOutOfRangeException>(() => view.RecordChange(32, 1));
         }

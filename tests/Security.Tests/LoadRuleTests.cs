@@ -83,9 +83,9 @@ public class LoadRuleTests
     [Fact]
     public void LoadedDataRenewsTheCrcStatus()
     {
-        AppState.cP = Ddr4();
-        Assert.True(AppState.kw.CrcStatus);
-        AppState.cP = new byte[512];
-        Assert.False(AppState.kw.CrcStatus);
+        AppState.LoadedData = Ddr4();
+        Assert.True(AppState.LoadedSpd.CrcStatus);
+        AppState.LoadedData = new byte[512];
+        Assert.False(AppState.LoadedSpd.CrcStatus);
     }
 }

@@ -13,7 +13,7 @@ public class MainFormTests
         using (MainForm form = Ui.StartMain())
         {
             Assert.True(form.Visible);
-            Assert.True(Ui.Get<HexViewer>(form, "configStore").Visible);
+            Assert.True(Ui.Get<HexViewer>(form, "hexView").Visible);
             Assert.Equal(4, Ui.Get<ImageList>(form, "iconList").Images.Count);
             form.Close();
         }
@@ -37,8 +37,8 @@ public class MainFormTests
         string path = Ui.SmallDump();
         using (MainForm form = Ui.StartMain(path))
         {
-            Assert.Equal(Enumerable.Range(0, 48).Select(i => (byte)i), Ui.Get<HexViewer>(form, "configStore").GetEditedBytes());
-            ListView log = Ui.Get<ListView>(form, "deviceList");
+            Assert.Equal(Enumerable.Range(0, 48).Select(i => (byte)i), Ui.Get<HexViewer>(form, "hexView").GetEditedBytes());
+            ListView log = Ui.Get<ListView>(form, "logList");
             Assert.Equal(Ui.Get<ToolStripStatusLabel>(form, "statusLabel").Text, log.Items[log.Items.Count - 1].SubItems[2].Text);
             Assert.EndsWith(" - " + Path.GetFileName(path), form.Text);
             Assert.Equal(path, AppState.CurrentFile);
@@ -51,7 +51,7 @@ public class MainFormTests
     {
         using (MainForm form = Ui.StartMain("/nonexistent/dump.bin"))
         {
-            Assert.Empty(Ui.Get<HexViewer>(form, "configStore").GetEditedBytes());
+            Assert.Empty(Ui.Get<HexViewer>(form, "hexView").GetEditedBytes());
             Assert.Contains("/nonexistent/dump.bin", Ui.Get<ToolStripStatusLabel>(form, "statusLabel").Text);
             form.Close();
         }
@@ -63,7 +63,7 @@ public class MainFormTests
         string path = Ui.SmallDump();
         using (MainForm form = Ui.StartMain())
         {
-            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            HexViewer view = Ui.Get<HexViewer>(form, "hexView");
             DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
             Ui.Call(view, "OnDragOver", drag);
             Assert.Equal(DragDropEffects.Copy, drag.Effect);
@@ -97,7 +97,7 @@ public class MainFormTests
         string second = Ui.Dump(Enumerable.Repeat((byte)7, 32).ToArray());
         using (MainForm form = Ui.StartMain(first))
         {
-            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            HexViewer view = Ui.Get<HexViewer>(form, "hexView");
             Ui.Call(form, "LoadFile", second);
             File.WriteAllBytes(second, Enumerable.Repeat((byte)9, 32).ToArray());
             Ui.Call(form, "OnReadClick", form, EventArgs.Empty);
@@ -115,9 +115,9 @@ public class MainFormTests
         string path = Ui.Dump(new byte[] { 1, 2, 0x0C, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 });
         using (MainForm form = Ui.StartMain(path))
         {
-            Assert.Equal(17, Ui.Get<HexViewer>(form, "configStore").GetEditedBytes().Length);
-            Assert.Equal("", AppState.Rw);
-            Assert.Equal(1, Ui.Get<ListView>(form, "deviceList").Items.Count);
+            Assert.Equal(17, Ui.Get<HexViewer>(form, "hexView").GetEditedBytes().Length);
+            Assert.Equal("", AppState.RawFilePath);
+            Assert.Equal(1, Ui.Get<ListView>(form, "logList").Items.Count);
             form.Close();
         }
     }

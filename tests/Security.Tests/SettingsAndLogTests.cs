@@ -34,7 +34,7 @@ public class SettingsAndLogTests
                 Assert.Equal("2 options changed", Ui.Get<Label>(dialog, "deviceTypeLabel").Text);
                 Ui.Accept(dialog);
             });
-            Assert.True(Ui.Get<HexViewer>(form, "configStore").ShowContentGrid);
+            Assert.True(Ui.Get<HexViewer>(form, "hexView").ShowContentGrid);
             Settings.Default.Reload();
             Assert.True(Settings.Default.hexViewShowGrid);
             Assert.Equal('*', Settings.Default.textViewNonAsciiPlaceholder);
@@ -68,9 +68,9 @@ public class SettingsAndLogTests
         RestoreDefaults();
         using (MainForm form = Ui.StartMain())
         {
-            ListView log = Ui.Get<ListView>(form, "deviceList");
-            Ui.Call(form, "qb", "first", false);
-            Ui.Call(form, "qb", "second", true);
+            ListView log = Ui.Get<ListView>(form, "logList");
+            Ui.Call(form, "Log", "first", false);
+            Ui.Call(form, "Log", "second", true);
             Assert.Equal(new[] { "1", "2" }, log.Items.Cast<ListViewItem>().Select(line => line.Text));
             Assert.Equal(Color.Red, Ui.Get<ToolStripStatusLabel>(form, "statusLabel").ForeColor);
             System.ComponentModel.CancelEventArgs opening = new System.ComponentModel.CancelEventArgs();
@@ -101,7 +101,7 @@ public class SettingsAndLogTests
     {
         using (MainForm form = Ui.StartMain(Ui.SmallDump()))
         {
-            HexViewer view = Ui.Get<HexViewer>(form, "configStore");
+            HexViewer view = Ui.Get<HexViewer>(form, "hexView");
             Ui.Call(form, "OnPinClick", form, EventArgs.Empty);
             Assert.True(form.TopMost);
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "pinMenuItem").Checked);
@@ -137,7 +137,7 @@ public class SettingsAndLogTests
             Assert.True(redo.Enabled);
             Ui.Call(form, "OnApplicationIdle", form, EventArgs.Empty);
             Assert.False(Ui.Get<ToolStripMenuItem>(form, "helpMenu").Enabled);
-            Ui.Get<HexViewer>(form, "configStore").RecordChange(0, 5);
+            Ui.Get<HexViewer>(form, "hexView").RecordChange(0, 5);
             Ui.Call(form, "OnApplicationIdle", form, EventArgs.Empty);
             Assert.True(Ui.Get<ToolStripMenuItem>(form, "helpMenu").Enabled);
             Ui.CloseDropping(form);
@@ -154,10 +154,10 @@ public class SettingsAndLogTests
             Ui.Call(form, "LoadFile", Ui.SmallDump());
             Assert.Null(AppState.CurrentFile);
             Ui.Call(form, "OnResumeClick", form, EventArgs.Empty);
-            Assert.True((bool)Ui.Call(form, "SP"));
+            Assert.True((bool)Ui.Call(form, "CanStartOperation"));
             Ui.Call(form, "OpenHelp2", form, EventArgs.Empty);
             Assert.True(Ui.Get<MenuStrip>(form, "mainMenu").Enabled);
-            Assert.Equal(1, Ui.Get<ListView>(form, "deviceList").Items.Count);
+            Assert.Equal(1, Ui.Get<ListView>(form, "logList").Items.Count);
             form.Close();
         }
     }
