@@ -198,14 +198,12 @@ public partial class HexViewer : UserControl
     }
     public void EnsureRowVisible()
     {
-        bool flag = this.FirstVisibleRow >= this.CurrentRow + this.MaxFirstRow;
-        bool flag2 = this.FirstVisibleRow < this.CurrentRow;
-        if (flag)
+        if (this.FirstVisibleRow >= this.CurrentRow + this.MaxFirstRow)
         {
             this.ScrollToRow(this.FirstVisibleRow - this.MaxFirstRow + 1);
             return;
         }
-        if (flag2)
+        if (this.FirstVisibleRow < this.CurrentRow)
         {
             this.ScrollToRow(this.FirstVisibleRow);
         }
@@ -216,7 +214,7 @@ public partial class HexViewer : UserControl
         {
             // Row count rounds up so a partial last row is counted; for example 17 bytes at 16 per
             // row gives 2 rows, and an empty buffer gives 0.
-            return (this.data.Length != 0) ? ((int)Math.Ceiling((double)this.data.Length / (double)BytesPerRow)) : 0;
+            return (this.data.Length != 0) ? (int)Math.Ceiling((double)this.data.Length / BytesPerRow) : 0;
         }
     }
 
@@ -336,15 +334,14 @@ public partial class HexViewer : UserControl
     public void LoadBytes(byte[] bytes)
     {
         // A null input is treated as an empty buffer, so data is never null after loading.
-        bool flag = bytes == null;
-        if (flag)
+        if (bytes == null)
         {
             bytes = new byte[0];
         }
-        CancelArgs pi = new CancelArgs();
+        CancelArgs args = new CancelArgs();
         // Handlers can cancel the load through the arguments, in which case nothing is changed.
-        this.OnNodeExpanded(pi);
-        if (!pi.Cancel)
+        this.OnNodeExpanded(args);
+        if (!args.Cancel)
         {
             // ApplyBytes runs before data is assigned so its comparison sees the old content and
             // raises the change event only on a real difference.

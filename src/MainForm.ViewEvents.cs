@@ -53,8 +53,7 @@ public partial class MainForm : BaseForm
 	{
 		// Moving the position and reloading edited bytes happen only when the offset actually
 		// changes; refresh and scroll run on every call.
-		bool flag = hexView.CurrentPosition != offset;
-		if (flag) {
+		if (hexView.CurrentPosition != offset) {
 			hexView.TrySetPosition(offset);
 			ShowEditedBytes(hexView.GetEditedBytes());
 		}
